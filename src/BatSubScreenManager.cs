@@ -65,7 +65,7 @@ public class BatSubScreenManager : ScrollAndPaging
 	/// </summary>
 	private void BatButtonEvent(int index)
 	{
-		if(scrPlayerManager.BatType [index].eStatusType == eStatus.Locked)
+		if(scrPlayerManager.BatType [index].eStatusType == eStatus.locked)
 		{
 			if(scrPlayerManager.GetTotalCoinStatus() >= scrPlayerManager.BatType[index].PurchasedCoinRequired)
 			{

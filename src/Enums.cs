@@ -21,7 +21,7 @@ public enum COUNTRY
 {
     SA,
     WI,
-    IND
+    IND,GB
 }
 
 public enum swipeStatus

@@ -117,7 +117,7 @@ public class LevelLoadingScreenManager : GUIItemsManager {
 					GameManager.instance.scrPlayerManager.SetTotalCoinStatus(eOperation.Substract,10);/// 10 is simple bombs cost
 					miBombPowerUpToBuy-=1;
 					_sGUIHANDLER.AddBombPowerUp();
-					BombPowerUpCounttextObj.text = ""+_sGUIHANDLER.getBombAvailableInLevelSelection;
+					BombPowerUpCounttextObj.text = ""+_sGUIHANDLER.GetBombAvailableInLevelSelection();
 					ConditionTabs();
 				}
 				else if(miBombPowerUpToBuy>=1 && _sGameManager.scrPlayerManager.GetTotalCoinStatus()!=10)
@@ -135,7 +135,7 @@ public class LevelLoadingScreenManager : GUIItemsManager {
 					GameManager.instance.scrPlayerManager.SetTotalCoinStatus(eOperation.Substract,10);/// 10 is simple splitter cost
 					miSplitterPowerUpToBuy-=1;
 					_sGUIHANDLER.AddSplitterPowerUp();
-					SplitterPowerUpCountText.text 	= ""+_sGUIHANDLER.getSplitterAvailableInLevelSelection;
+					SplitterPowerUpCountText.text 	= ""+_sGUIHANDLER.GetSplitterAvailableInLevelSelection();
 					ConditionTabs();
 				}
 				else if(miSplitterPowerUpToBuy>=1 && _sGameManager.scrPlayerManager.GetTotalCoinStatus()!=10)

@@ -93,7 +93,7 @@ public class PlayerSelectionScreen : GUIItemsManager
 			
 	private void PlayerButtonEvent(int index)
 	{
-		if(sPlayerManager.Playertype[index].eStatusType == eStatus.Locked )
+		if(sPlayerManager.Playertype[index].eStatusType == eStatus.locked )
 		{
 			if(sPlayerManager.GetTotalCoinStatus() >= sPlayerManager.Playertype[index].PurchasedCoinRequired)
 			{
@@ -116,7 +116,7 @@ public class PlayerSelectionScreen : GUIItemsManager
 	
 	private void BatButtonEvent(int index)
 	{
-		if(sPlayerManager.BatType[index].eStatusType == eStatus.Locked )
+		if(sPlayerManager.BatType[index].eStatusType == eStatus.locked )
 		{
 			if(sPlayerManager.GetTotalCoinStatus() >= sPlayerManager.BatType[index].PurchasedCoinRequired)
 			{
@@ -178,7 +178,7 @@ public class PlayerSelectionScreen : GUIItemsManager
 			CoinValueObj.SetActive(false);
 			CoinValueBGObj.SetActive(false);
 		}
-		else if(sPlayerManager.Playertype[curIndex].eStatusType == eStatus.Locked )
+		else if(sPlayerManager.Playertype[curIndex].eStatusType == eStatus.locked )
 		{
 			BuyButton.guiTexture.texture = LockedButtonNormalTexture;
 			BuyButton._texNormalState = LockedButtonNormalTexture;
@@ -238,7 +238,7 @@ public class PlayerSelectionScreen : GUIItemsManager
 			CoinValueObj.SetActive(false);
 			CoinValueBGObj.SetActive(false);
 		}
-		else if(sPlayerManager.BatType[curIndex].eStatusType == eStatus.Locked )
+		else if(sPlayerManager.BatType[curIndex].eStatusType == eStatus.locked )
 		{
 			BuyButton.guiTexture.texture = LockedButtonNormalTexture;
 			BuyButton._texNormalState = LockedButtonNormalTexture;

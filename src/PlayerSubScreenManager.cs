@@ -54,7 +54,7 @@ public class PlayerSubScreenManager : ScrollAndPaging {
 	/// does nothing. An Active player also ignores the tap.
 	/// </summary>
 	void PlayerButtonEvent(int index){
-			if(scrPlayerManager.Playertype[index].eStatusType == eStatus.Avaialble)
+			if(scrPlayerManager.Playertype[index].eStatusType == eStatus.locked)
 			{
 				if(scrPlayerManager.GetTotalCoinStatus() >= scrPlayerManager.Playertype[index].PurchasedCoinRequired)
 				{

@@ -43,7 +43,7 @@ using UnityEngine;
     /// </summary>
     public enum ObjType
     {
-        _floating,
+        ASSIGNMENTOBJECT,
         _attached,
         LEVELBASED,
         POWERTYPEBOMB,

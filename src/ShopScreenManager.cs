@@ -73,7 +73,7 @@ public class ShopScreenManager : GUIItemsManager
 		mgPlayerRef.transform.GetChild(1).GetComponent<PlayerAnimControll>().destroyInShop();
 		mgshopSubScreenRef.GetComponent<ScreenManager>().closeScreenManager();
 		_CustomizationScreenRef.GetComponent<ScreenManager>().closeScreenManager();
-		if(sGUIHandler._ShopCalledScreen == eShopCalledScreen.Map)
+		if(sGUIHandler._ShopCalledScreen == eShopCalledScreen.MainMenu)
 		{			
 			_screenManager.LoadScreen("MainScreen");
 		}

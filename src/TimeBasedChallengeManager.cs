@@ -17,3 +17,24 @@ using UnityEngine;
         SPLITTER
     }
     #endregion
+
+/// <summary>
+/// The time mode. The HUD screen hands it its time, balls and score texts and its progress bar.
+/// </summary>
+public class TimeBasedChallengeManager : MonoBehaviour
+{
+	public GUIText _timeText;
+	public GUIText _BallsCountText;
+	public GUIText _ScoreText;
+	public ProgrssbarScript _ProgressBarScript;
+
+	/// <summary>
+	/// Seconds a time-mode game starts with.
+	/// </summary>
+	public float TotalTimeAvailable;
+
+	/// <summary>
+	/// Seconds added by the four buy-more-time packs of the game-over screen.
+	/// </summary>
+	public float[] TimeTobeAddedValues;
+}

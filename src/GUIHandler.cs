@@ -1,0 +1,248 @@
+using UnityEngine;
+
+/// <summary>
+/// The screens' bookkeeping: which screen, pack and level is open, coins and stars, objectives and
+/// power-ups of the level. It sits on the main camera; screens reach it through
+/// GameManager.instance._sGUIHandler.
+/// </summary>
+public class GUIHandler : MonoBehaviour
+{
+	public Transform _BatsMenTransfrom;
+	public Transform _BatTransfrom;
+	public GamePlayHUDScreenManager _GamePlayHUDManager;
+	public int _LoadedPackForLockingState;
+	public ScreenManager _MainScreenManager;
+	/// <summary>
+	/// Indexed by pack, 0..8.
+	/// </summary>
+	public PackDetails[] _PackDetails;
+	public ScreenManager _PlayerCustomizationSubScreenManager;
+	public eShopCalledScreen _ShopCalledScreen;
+	public int CurrentLevelCoin;
+	public int CurrentLevelStarAchieved;
+	public int CurrentScoreLevelSuccess;
+	public int LevelIndexStatus;
+	public GameObject LevelLoadingScreen;
+	public GameObject LevelSelectionScreen;
+	public GameObject PackSelectionScreen;
+	public ShopScreenManager sShopScreenManager;
+
+	public void createBGState(string state)
+	{
+	}
+
+	public void EnableScreenManager()
+	{
+	}
+
+	public ScreenManager readScreenManagerToDisable()
+	{
+		return null;
+	}
+
+	public void GenratePopUp(ScreenManager caller)
+	{
+	}
+
+	public void ShowLessCoinsEffect()
+	{
+	}
+
+	public void addCoinTextsObjects(GameObject coinText)
+	{
+	}
+
+	public void removeCoinTextsObjects(GameObject coinText)
+	{
+	}
+
+	public void CheckCoinStatus()
+	{
+	}
+
+	public void createBonusScreen(ScreenManager caller)
+	{
+	}
+
+	public void createBonusScreenFromBonus()
+	{
+	}
+
+	public void closeBonusScreen()
+	{
+	}
+
+	public void closeBonusScreenFromBonus()
+	{
+	}
+
+	public void LoadShopFromNotEnoughCoinsPopUp()
+	{
+	}
+
+	public void createPlayerCustomization()
+	{
+	}
+
+	public void CreateBatsCustomization()
+	{
+	}
+
+	public void closeCustomization()
+	{
+	}
+
+	public void LoadInsructionScreen()
+	{
+	}
+
+	public void destroyTutorialArrow()
+	{
+	}
+
+	public void setSceneIndex(int index)
+	{
+	}
+
+	public void AssignPrefsValue()
+	{
+	}
+
+	public void checkForPackStatus()
+	{
+	}
+
+	public void CheckPrevPackStars()
+	{
+	}
+
+	public void BuyPack()
+	{
+	}
+
+	public void createLevelLoadingScreen()
+	{
+	}
+
+	public void EnableLevelSelectionScreen()
+	{
+	}
+
+	public void gotoLevelGamePlay()
+	{
+	}
+
+	public void replayagain()
+	{
+	}
+
+	public void GoToNextLevel()
+	{
+	}
+
+	public void gotoTimeGamePlay()
+	{
+	}
+
+	public void LoadTimeGamePlay()
+	{
+	}
+
+	public int getActualLevelIndexinLevelSelction()
+	{
+		return 0;
+	}
+
+	public int getLevelIndexToShowinLevelSelection()
+	{
+		return 0;
+	}
+
+	public int getBallsAvailableInLevelSelection()
+	{
+		return 0;
+	}
+
+	public int getBestScoreInLevel()
+	{
+		return 0;
+	}
+
+	public int GetStarAchievedValue()
+	{
+		return 0;
+	}
+
+	public Texture getStarsAchievedTexture(int levelIndex)
+	{
+		return null;
+	}
+
+	public int GetPlayCoinRequired()
+	{
+		return 0;
+	}
+
+	public int GetReplayCoinRequired()
+	{
+		return 0;
+	}
+
+	public int GetNextLevelPlayCoinRequird()
+	{
+		return 0;
+	}
+
+	public string getObjectiveforLevelSelction()
+	{
+		return string.Empty;
+	}
+
+	public string getObjectiveforPackSelection(int levelIndex)
+	{
+		return string.Empty;
+	}
+
+	public string getObjectiveInLevelLoadingScreen()
+	{
+		return string.Empty;
+	}
+
+	public string getObjectiveInGamePlayHUD()
+	{
+		return string.Empty;
+	}
+
+	public string getObjectiveInPauseScreen()
+	{
+		return string.Empty;
+	}
+
+	public int GetBombAvailableInLevelSelection()
+	{
+		return 0;
+	}
+
+	public int GetSplitterAvailableInLevelSelection()
+	{
+		return 0;
+	}
+
+	public int getBombAvailableToBuyInLevelSelection()
+	{
+		return 0;
+	}
+
+	public int getSplitterAvailableToBuyInLevelSelection()
+	{
+		return 0;
+	}
+
+	public void AddBombPowerUp()
+	{
+	}
+
+	public void AddSplitterPowerUp()
+	{
+	}
+}
