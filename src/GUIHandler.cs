@@ -26,9 +26,28 @@ public class GUIHandler : MonoBehaviour
 	public GameObject LevelSelectionScreen;
 	public GameObject PackSelectionScreen;
 	public ShopScreenManager sShopScreenManager;
+	/// <summary>
+	/// The background behind the screens while the 3D menu is closed.
+	/// </summary>
+	public GameObject _BGState;
+	/// <summary>
+	/// The prefab shown for a moment when the coins are too few.
+	/// </summary>
+	public GameObject _LessCoinsEffect;
 
+	private System.Collections.Generic.List<GameObject> mCoinTexts = new System.Collections.Generic.List<GameObject>();
+
+	void Awake()
+	{
+		_MainScreenManager = GameObject.Find("MainScreenManager").GetComponent<ScreenManager>();
+	}
+
+	/// <summary>
+	/// "open" shows the background, "close" hides it.
+	/// </summary>
 	public void createBGState(string state)
 	{
+		_BGState.SetActive(state == "open");
 	}
 
 	public void EnableScreenManager()
@@ -46,18 +65,30 @@ public class GUIHandler : MonoBehaviour
 
 	public void ShowLessCoinsEffect()
 	{
+		Destroy(Instantiate(_LessCoinsEffect), 1.5f);
 	}
 
+	/// <summary>
+	/// The coin text shows the coin total until it is removed.
+	/// </summary>
 	public void addCoinTextsObjects(GameObject coinText)
 	{
+		mCoinTexts.Add(coinText);
+		CheckCoinStatus();
 	}
 
 	public void removeCoinTextsObjects(GameObject coinText)
 	{
+		mCoinTexts.Remove(coinText);
 	}
 
 	public void CheckCoinStatus()
 	{
+		for(int i = 0; i < mCoinTexts.Count; i++)
+		{
+			if(mCoinTexts[i] != null)
+				mCoinTexts[i].guiText.text = "" + GameManager.instance.scrPlayerManager.GetTotalCoinStatus();
+		}
 	}
 
 	public void createBonusScreen(ScreenManager caller)
@@ -100,8 +131,12 @@ public class GUIHandler : MonoBehaviour
 	{
 	}
 
+	/// <summary>
+	/// Scenes 1, 2 and 3 are South Africa, the West Indies and India.
+	/// </summary>
 	public void setSceneIndex(int index)
 	{
+		GameManager.instance._eCOUNTRY = (COUNTRY)(index - 1);
 	}
 
 	public void AssignPrefsValue()
