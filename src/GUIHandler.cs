@@ -50,17 +50,32 @@ public class GUIHandler : MonoBehaviour
 		_BGState.SetActive(state == "open");
 	}
 
+	/// <summary>
+	/// The screen manager under the not-enough-coins pop-up; its input is off while the pop-up, or
+	/// the shop opened from it, is up.
+	/// </summary>
+	private ScreenManager mScreenManagerToDisable;
+
 	public void EnableScreenManager()
 	{
+		mScreenManagerToDisable.EnableInput();
 	}
 
 	public ScreenManager readScreenManagerToDisable()
 	{
-		return null;
+		return mScreenManagerToDisable;
 	}
 
+	/// <summary>
+	/// Opens "NotEnoughCoinScreen" in the game manager's pop-up manager over the caller, whose
+	/// input goes off until EnableScreenManager.
+	/// </summary>
 	public void GenratePopUp(ScreenManager caller)
 	{
+		mScreenManagerToDisable = caller;
+		caller.DisableInput();
+		GameManager.instance.PopUpScreenManager.EnableInput();
+		GameManager.instance.PopUpScreenManager.LoadScreen("NotEnoughCoinScreen");
 	}
 
 	public void ShowLessCoinsEffect()
@@ -107,8 +122,13 @@ public class GUIHandler : MonoBehaviour
 	{
 	}
 
+	/// <summary>
+	/// The shop replaces the not-enough-coins pop-up; closing it gives input back to the caller.
+	/// </summary>
 	public void LoadShopFromNotEnoughCoinsPopUp()
 	{
+		_ShopCalledScreen = eShopCalledScreen.NotEnoughCoins;
+		GameManager.instance.PopUpScreenManager.LoadScreen("ShopScreen");
 	}
 
 	public void createPlayerCustomization()
@@ -139,28 +159,112 @@ public class GUIHandler : MonoBehaviour
 		GameManager.instance._eCOUNTRY = (COUNTRY)(index - 1);
 	}
 
+	/// <summary>
+	/// The levels, LevelIndex 1..90 at index LevelIndex - 1: pack n (index = country x 3 + pack,
+	/// 0..8) holds levels 10n + 1 .. 10n + 10. Progress is kept in PlayerPrefs: "Level<LevelIndex>Stars"
+	/// (0..3, the best stars earned), "Level<LevelIndex>BestScore" (the best score), both written
+	/// when a level ends, and each pack's lock state (ePackLockState as int) under its
+	/// _PlayerPrefForStoring ("SAPack2" ..).
+	/// </summary>
+	public LevelsDetails[] _LevelsDetails;
+	/// <summary>
+	/// Play cost and star rewards of a level's first clear, and of its replays; indexed by pack 0..8.
+	/// </summary>
+	public CoinDetailsFirstTime[] _CoinDetailsFirstTime;
+	public CoinDetailsReplayTime[] _CoinDetailsReplayTime;
+	/// <summary>
+	/// A level button's background for 0..3 stars.
+	/// </summary>
+	public Texture[] _StarTextures;
+
+	/// <summary>
+	/// Lock states saved in PlayerPrefs replace the inspector ones.
+	/// </summary>
 	public void AssignPrefsValue()
 	{
+		for(int i = 0; i < _PackDetails.Length; i++)
+			_PackDetails[i]._PackLockState = (ePackLockState)PlayerPrefs.GetInt(_PackDetails[i]._PlayerPrefForStoring, (int)_PackDetails[i]._PackLockState);
 	}
 
+	/// <summary>
+	/// A country's second or third pack unlocks, and is saved, once the stars in the pack before
+	/// reach its _StarsNeededInPrevLevel.
+	/// </summary>
 	public void checkForPackStatus()
 	{
+		for(int i = 0; i < _PackDetails.Length; i++)
+		{
+			if(i % 3 != 0 && _PackDetails[i]._PackLockState == ePackLockState.Locked && PackStars(i - 1) >= _PackDetails[i]._StarsNeededInPrevLevel)
+			{
+				_PackDetails[i]._PackLockState = ePackLockState.Unlocked;
+				PlayerPrefs.SetInt(_PackDetails[i]._PlayerPrefForStoring, (int)ePackLockState.Unlocked);
+			}
+		}
 	}
 
+	/// <summary>
+	/// Each pack's _StarsObtaineedInCurrentLevel becomes the stars earned in its levels; the locked
+	/// screen shows the one of the pack before.
+	/// </summary>
 	public void CheckPrevPackStars()
 	{
+		for(int i = 0; i < _PackDetails.Length; i++)
+			_PackDetails[i]._StarsObtaineedInCurrentLevel = PackStars(i);
 	}
 
+	/// <summary>
+	/// The stars kept for the ten levels of pack 0..8.
+	/// </summary>
+	int PackStars(int pack)
+	{
+		int liStars = 0;
+		for(int i = 1; i <= 10; i++)
+			liStars += PlayerPrefs.GetInt("Level" + (pack * 10 + i) + "Stars");
+		return liStars;
+	}
+
+	/// <summary>
+	/// The pack _LoadedPackForLockingState is bought and saved, and its levels replace the locked
+	/// screen.
+	/// </summary>
 	public void BuyPack()
 	{
+		_PackDetails[_LoadedPackForLockingState]._PackLockState = ePackLockState.Bought;
+		PlayerPrefs.SetInt(_PackDetails[_LoadedPackForLockingState]._PlayerPrefForStoring, (int)ePackLockState.Bought);
+		if(_LoadedPackForLockingState % 3 == 1)
+			LevelSelectionScreen.GetComponent<LevelSelScreenManager>().SetPack2Tab();
+		else
+			LevelSelectionScreen.GetComponent<LevelSelScreenManager>().SetPack3Tab();
 	}
 
+	/// <summary>
+	/// Level selection and the level list hide while the level-loading screen is up; no power-ups
+	/// are bought for the level yet.
+	/// </summary>
 	public void createLevelLoadingScreen()
 	{
+		miBombsBought = 0;
+		miSplittersBought = 0;
+		LevelSelectionScreen.SetActive(false);
+		PackSelectionScreen.SetActive(false);
 	}
 
+	/// <summary>
+	/// Level selection and the level list show again; the main screen manager takes input again
+	/// once the closing level-loading manager is gone (its removal gives input to the newest one).
+	/// </summary>
 	public void EnableLevelSelectionScreen()
 	{
+		LevelSelectionScreen.SetActive(true);
+		PackSelectionScreen.SetActive(true);
+		StartCoroutine(EnableMainInputAfter(LevelLoadingScreen.transform.parent.GetComponent<ScreenManager>()));
+	}
+
+	System.Collections.IEnumerator EnableMainInputAfter(ScreenManager closing)
+	{
+		while(closing != null)
+			yield return null;
+		_MainScreenManager.EnableInput();
 	}
 
 	public void gotoLevelGamePlay()
@@ -183,59 +287,67 @@ public class GUIHandler : MonoBehaviour
 	{
 	}
 
+	/// <summary>
+	/// The level LevelIndexStatus.
+	/// </summary>
+	LevelsDetails CurrentLevel()
+	{
+		return _LevelsDetails[LevelIndexStatus - 1];
+	}
+
 	public int getActualLevelIndexinLevelSelction()
 	{
-		return 0;
+		return LevelIndexStatus;
 	}
 
 	public int getLevelIndexToShowinLevelSelection()
 	{
-		return 0;
+		return CurrentLevel().LevelIndexToShowInLevelLoading;
 	}
 
 	public int getBallsAvailableInLevelSelection()
 	{
-		return 0;
+		return CurrentLevel().BallsAvailable;
 	}
 
 	public int getBestScoreInLevel()
 	{
-		return 0;
+		return PlayerPrefs.GetInt("Level" + LevelIndexStatus + "BestScore");
 	}
 
 	public int GetStarAchievedValue()
 	{
-		return 0;
+		return PlayerPrefs.GetInt("Level" + LevelIndexStatus + "Stars");
 	}
 
 	public Texture getStarsAchievedTexture(int levelIndex)
 	{
-		return null;
+		return _StarTextures[PlayerPrefs.GetInt("Level" + levelIndex + "Stars")];
 	}
 
 	public int GetPlayCoinRequired()
 	{
-		return 0;
+		return _CoinDetailsFirstTime[(LevelIndexStatus - 1) / 10].PlayCoinReq;
 	}
 
 	public int GetReplayCoinRequired()
 	{
-		return 0;
+		return _CoinDetailsReplayTime[(LevelIndexStatus - 1) / 10].PlayCoinReq;
 	}
 
 	public int GetNextLevelPlayCoinRequird()
 	{
-		return 0;
+		return _CoinDetailsFirstTime[LevelIndexStatus / 10].PlayCoinReq;
 	}
 
 	public string getObjectiveforLevelSelction()
 	{
-		return string.Empty;
+		return CurrentLevel()._objectiveTobeShownInLevelLoading;
 	}
 
 	public string getObjectiveforPackSelection(int levelIndex)
 	{
-		return string.Empty;
+		return _LevelsDetails[levelIndex - 1]._objectiveTobeShownInPackSelection;
 	}
 
 	public string getObjectiveInLevelLoadingScreen()
@@ -255,29 +367,36 @@ public class GUIHandler : MonoBehaviour
 
 	public int GetBombAvailableInLevelSelection()
 	{
-		return 0;
+		return CurrentLevel().BombPowerUp + miBombsBought;
 	}
 
 	public int GetSplitterAvailableInLevelSelection()
 	{
-		return 0;
+		return CurrentLevel().SplitterPowerUp + miSplittersBought;
 	}
 
 	public int getBombAvailableToBuyInLevelSelection()
 	{
-		return 0;
+		return CurrentLevel().BombPowerUpToAdd;
 	}
 
 	public int getSplitterAvailableToBuyInLevelSelection()
 	{
-		return 0;
+		return CurrentLevel().SplitterPowerUpToAdd;
 	}
+
+	/// <summary>
+	/// Power-ups bought on the level-loading screen, on top of the level's own.
+	/// </summary>
+	private int miBombsBought, miSplittersBought;
 
 	public void AddBombPowerUp()
 	{
+		miBombsBought++;
 	}
 
 	public void AddSplitterPowerUp()
 	{
+		miSplittersBought++;
 	}
 }
