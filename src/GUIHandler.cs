@@ -143,12 +143,21 @@ public class GUIHandler : MonoBehaviour
 	{
 	}
 
+	/// <summary>
+	/// A tip shows over the game, unless it is paused.
+	/// </summary>
 	public void LoadInsructionScreen()
 	{
+		if(GameObject.Find("PauseScreen(Clone)") == null)
+			Instantiate(Resources.Load("InstructionScreen"));
 	}
 
+	/// <summary>
+	/// Removes the tutorial arrow if one is left.
+	/// </summary>
 	public void destroyTutorialArrow()
 	{
+		Destroy(GameObject.Find("TutorialArrow(Clone)"));
 	}
 
 	/// <summary>
@@ -267,16 +276,67 @@ public class GUIHandler : MonoBehaviour
 		_MainScreenManager.EnableInput();
 	}
 
+	/// <summary>
+	/// The level LevelIndexStatus is built; level selection, shown again so that it can leave,
+	/// gives way to the level-loaded screen.
+	/// </summary>
 	public void gotoLevelGamePlay()
 	{
+		setUpLevel();
+		EnableLevelSelectionScreen();
+		LevelSelectionScreen.GetComponent<LevelSelScreenManager>().gotoGamePlay();
 	}
 
 	public void replayagain()
 	{
+		setUpLevel();
 	}
 
+	/// <summary>
+	/// The level after LevelIndexStatus, in its country (30 levels a country).
+	/// </summary>
 	public void GoToNextLevel()
 	{
+		LevelIndexStatus++;
+		GameManager.instance._eCOUNTRY = (COUNTRY)((LevelIndexStatus - 1) / 30);
+		setUpLevel();
+	}
+
+	/// <summary>
+	/// The power-ups bought on the level-loading screen go into this play.
+	/// </summary>
+	void setUpLevel()
+	{
+		GameManager.instance.setUpLevel(CurrentLevel());
+		miBombsBought = 0;
+		miSplittersBought = 0;
+	}
+
+	/// <summary>
+	/// A won level's result: stars from the level's star scores for the total score (at least
+	/// one), coins from the first-clear table of its pack, or the replay table once it has stars;
+	/// the coins are added, the best stars and score kept.
+	/// </summary>
+	public void setLevelResult(int pTotalScore)
+	{
+		LevelsDetails lLevel = CurrentLevel();
+		int lPack = (LevelIndexStatus - 1) / 10;
+		string lKey = "Level" + LevelIndexStatus;
+		CurrentScoreLevelSuccess = pTotalScore;
+		CurrentLevelStarAchieved = 1;
+		if(pTotalScore >= lLevel.ScoreTOAchieve3Star)
+			CurrentLevelStarAchieved = 3;
+		else if(pTotalScore >= lLevel.ScoreToAchieve2Star)
+			CurrentLevelStarAchieved = 2;
+		int[] lCoins;
+		if(PlayerPrefs.GetInt(lKey + "Stars") == 0)
+			lCoins = new int[] { _CoinDetailsFirstTime[lPack].CoinValue1StarAchieved, _CoinDetailsFirstTime[lPack].CoinValue2StarAchieved, _CoinDetailsFirstTime[lPack].CoinValue3StarAchieved };
+		else
+			lCoins = new int[] { _CoinDetailsReplayTime[lPack].CoinValue1StarAchieved, _CoinDetailsReplayTime[lPack].CoinValue2StarAchieved, _CoinDetailsReplayTime[lPack].CoinValue3StarAchieved };
+		CurrentLevelCoin = lCoins[CurrentLevelStarAchieved - 1];
+		GameManager.instance.scrPlayerManager.SetTotalCoinStatus(eOperation.Add, CurrentLevelCoin);
+		PlayerPrefs.SetInt(lKey + "Stars", Mathf.Max(CurrentLevelStarAchieved, PlayerPrefs.GetInt(lKey + "Stars")));
+		PlayerPrefs.SetInt(lKey + "BestScore", Mathf.Max(pTotalScore, PlayerPrefs.GetInt(lKey + "BestScore")));
 	}
 
 	public void gotoTimeGamePlay()
@@ -352,17 +412,17 @@ public class GUIHandler : MonoBehaviour
 
 	public string getObjectiveInLevelLoadingScreen()
 	{
-		return string.Empty;
+		return CurrentLevel()._objectiveTobeShownInLevelLoading;
 	}
 
 	public string getObjectiveInGamePlayHUD()
 	{
-		return string.Empty;
+		return CurrentLevel()._objToBeShownInHUD;
 	}
 
 	public string getObjectiveInPauseScreen()
 	{
-		return string.Empty;
+		return CurrentLevel()._objToBeShownInHUD;
 	}
 
 	public int GetBombAvailableInLevelSelection()

@@ -15,5 +15,6 @@ public enum eEXTERNAL_REQ_TYPE
 	InAppNonConsumable,
 	Show_Achievement,
 	Send_Achievement,
-	ApplicationQuit
+	ApplicationQuit,
+	Rate_App
 }
