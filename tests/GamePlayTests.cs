@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -12,6 +13,9 @@ public class GamePlayTests
 	/// </summary>
 	static void OpenLevel(string prefs, int country, string levelButton, bool buyBomb)
 	{
+		// The game's static events outlive a scene; a new start has none.
+		foreach(FieldInfo f in typeof(EventManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+			f.SetValue(null, null);
 		Play.Cricket(prefs);
 		GameManager.instance._sGUIHandler.setSceneIndex(country);
 		GameManager.instance._sGUIHandler._MainScreenManager.LoadScreen("LevelSelectionScreen");
@@ -39,7 +43,7 @@ public class GamePlayTests
 			EngineLoop.Step();
 		Vector3 p = Camera.main.WorldToScreenPoint(target);
 		EngineLoop.Swipe(p.x, 100, p.x, p.y);
-		EngineLoop.Run(1.5f);
+		EngineLoop.Run(2f);
 	}
 
 	static void NextBall()
@@ -76,5 +80,83 @@ public class GamePlayTests
 		Assert.Contains("Score: 300", Screen());
 		NextBall();
 		Assert.Contains("ProgressText: Progress  :  42%", Screen());
+	}
+
+	[Fact]
+	public void PauseStopsPlayResumeGoesOnRestartReplaysQuitLeaves()
+	{
+		OpenLevel(Play.NewPrefs(), 3, "Level1Button", false);
+		Tap("StartButton");
+		NextBall();
+		Tap("PauseButton");
+		Assert.Contains("ObjectiveText: Score 700", Screen());
+		Vector3 ball = GameObject.Find("BallTest(Clone)").transform.position;
+		EngineLoop.Run(2f);
+		Assert.Equal(ball, GameObject.Find("BallTest(Clone)").transform.position);
+		EngineLoop.Back();
+		EngineLoop.Run(0.3f);
+		Assert.DoesNotContain("[ResumeButton]", Screen());
+		Assert.NotEqual(ball, GameObject.Find("BallTest(Clone)").transform.position);
+
+		EngineLoop.Back();
+		EngineLoop.Run(0.3f);
+		Tap("ResumeButton");
+		Assert.DoesNotContain("[ResumeButton]", Screen());
+		Tap("PauseButton");
+		Tap("RestartButton");
+		Assert.Contains("[ReplayLevel]", Screen());
+		Assert.Null(GameObject.Find("BallTest(Clone)"));
+		Tap("ReplayLevel");
+		Assert.Equal(165, GameManager.instance.scrPlayerManager.GetTotalCoinStatus());
+		EngineLoop.Run(1.5f);
+		Tap("StartButton");
+		Assert.Contains("Balls: 10", Screen());
+		Tap("PauseButton");
+		Tap("QuitButton");
+		Assert.Null(GameObject.Find("INDStreet(Clone)"));
+	}
+
+	[Fact]
+	public void GoalsReachedWinAndNoBallsLeftFails()
+	{
+		string prefs = Play.NewPrefs();
+		OpenLevel(prefs, 3, "Level1Button", true);
+		Tap("StartButton");
+		Tap("BombButton");
+		Bat(P1);
+		Bat(P1);
+		Assert.Contains("MultiplierText: X2", Screen());
+		Bat(P4);
+		Assert.Contains("RoundCompletionText: ROUND SUCCESSFULLY COMPLETED", Screen());
+		EngineLoop.Run(2.5f);
+		List<string> screen = Screen();
+		Assert.Contains("CurrentScoreText: Current Score : 900", screen);
+		Assert.Contains("BatBonusText: Bat Bonus : 0", screen);
+		Assert.Contains("TotalScoreText: Score : 900", screen);
+		Assert.Contains("CoinEarnedText: 40", screen);
+		Assert.Contains("CoinText: 210", screen);
+		Assert.Contains("[Star1]", screen);
+		Assert.DoesNotContain("[Star2]", screen);
+		Assert.Equal(1, PlayerPrefs.GetInt("Level61Stars"));
+		Assert.Equal(900, PlayerPrefs.GetInt("Level61BestScore"));
+
+		Tap("NextButton");
+		Assert.Contains("[NextLevel]", Screen());
+		Tap("NextLevel");
+		EngineLoop.Run(1.5f);
+		Assert.Contains("Objective Text: Score 800 runs in 10 balls", Screen());
+		Tap("StartButton");
+		while(GameObject.Find("RoundCompletionText") == null)
+			EngineLoop.Step();
+		Assert.Contains("Balls: 0", Screen());
+		Assert.Contains("RoundCompletionText: ROUND FAILED", Screen());
+		EngineLoop.Run(2.5f);
+		screen = Screen();
+		Assert.Contains("ScoreText: Score : 0", screen);
+		Assert.Contains("ProgressText: Progress : 0", screen);
+		Assert.Contains("TipText: Swipe just before the ball reaches the bat", screen);
+		Tap("ReplayButton");
+		Assert.Contains("LevelIndexText: Level 2", Screen());
+		Assert.Contains("[ReplayLevel]", Screen());
 	}
 }
