@@ -111,16 +111,26 @@ public class GUIHandler : MonoBehaviour
 	{
 	}
 
+	/// <summary>
+	/// The player customisation screen opens in the shop's customisation sub-screen manager.
+	/// </summary>
 	public void createPlayerCustomization()
 	{
+		_PlayerCustomizationSubScreenManager.LoadScreen("PlayerSelectionSubScreen");
 	}
 
 	public void CreateBatsCustomization()
 	{
+		_PlayerCustomizationSubScreenManager.LoadScreen("BatsSelectionSubScreen");
 	}
 
+	/// <summary>
+	/// The open customisation screen exits; its manager stays for the next one.
+	/// </summary>
 	public void closeCustomization()
 	{
+		_PlayerCustomizationSubScreenManager._CurrentScreen.GetComponent<GUIItemsManager>().State = eGUI_ITEMS_MANAGER_STATE.Exiting;
+		_PlayerCustomizationSubScreenManager._CurrentScreen = null;
 	}
 
 	public void LoadInsructionScreen()

@@ -5,8 +5,8 @@ using System.Collections.Generic;
 /// <summary>
 /// Shows one screen at a time: a prefab from Resources with a GUIItemsManager on its root, made a
 /// child of this object. It registers with SharedScreenManagerHandler, and each time a manager
-/// is added or removed only the newest one takes input. The back key goes to the newest screen
-/// that takes input and handles it.
+/// with a group is added or removed only the newest one takes input. The back key goes to the
+/// newest screen that takes input and handles it.
 /// </summary>
 public class ScreenManager : MonoBehaviour
 {
@@ -37,7 +37,10 @@ public class ScreenManager : MonoBehaviour
 		sLiveManagers.Add(this);
 		mHandler = SharedScreenManagerHandler.Instance;
 		mHandler.AddScreenManager(gameObject);
-		mHandler.SetActiveTheLastScreenManager();
+		// A manager without a group is a screen's sub-screen manager: it takes input beside the
+		// managers that have it, and leaves their input as it is when it goes.
+		if(!string.IsNullOrEmpty(_ScreenManagerGroup))
+			mHandler.SetActiveTheLastScreenManager();
 		
 		// A screen placed in the manager's prefab is its first screen.
 		GUIItemsManager lScreen = GetComponentInChildren<GUIItemsManager>();
@@ -172,6 +175,8 @@ public class ScreenManager : MonoBehaviour
 		if(mHandler == null)
 			return;
 		mHandler.RemoveScreenManager(gameObject);
+		if(string.IsNullOrEmpty(_ScreenManagerGroup))
+			return;
 		for(int i = 0; i < sLiveManagers.Count; i++)
 		{
 			if(sLiveManagers[i] == null)

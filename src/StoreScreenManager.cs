@@ -18,6 +18,7 @@ public class StoreScreenManager : GUIItemsManager {
 		// Tab contents live in a separately instantiated screen manager, so leaving the store must
 		// close it as well.
 		mgStoreSubScreen = Instantiate(_SubScreenManager) as GameObject;
+		mgStoreSubScreen.transform.parent = transform;
 		mgStoreSubScreenManager = mgStoreSubScreen.GetComponent<ScreenManager>();
 		ActivateCoinsTab();
 	}
