@@ -124,7 +124,8 @@ public class BonusHandler : MonoBehaviour
 		                 	ApplicationTimer.getNoOfDaysPassed() % 30 > 0   );
 		if(isBonusActive == true)
 		{
-
+			if(PlayerPrefs.GetInt("ISBonusSpinsActive") == 0)
+				activateClaimBonus();
 			if(_IsMainMenu == true)
 			{
 				GetComponent<MainScreenGUIItemsManager>().ActivateFreeSpin();

@@ -91,20 +91,55 @@ public class GUIHandler : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// The bonus screen's own screen manager, newest of all, so it takes the input.
+	/// </summary>
+	private ScreenManager mBonusScreenManager;
+
+	private void openBonusScreen()
+	{
+		mBonusScreenManager = (Instantiate(Resources.Load("BonusScreenManager")) as GameObject).GetComponent<ScreenManager>();
+	}
+
+	/// <summary>
+	/// The caller's input goes off and the bonus screen opens on top.
+	/// </summary>
 	public void createBonusScreen(ScreenManager caller)
 	{
+		caller.DisableInput();
+		openBonusScreen();
 	}
 
+	/// <summary>
+	/// From the not-enough-coins pop-up: the wheel's camera and the bonus screen on top.
+	/// </summary>
 	public void createBonusScreenFromBonus()
 	{
+		Instantiate(Resources.Load("BonusCameraNotEnoughCoin"));
+		openBonusScreen();
 	}
 
+	/// <summary>
+	/// The menu takes input again and its BonusHandler goes on: it shows the countdown once the
+	/// free spins are off.
+	/// </summary>
 	public void closeBonusScreen()
 	{
+		mBonusScreenManager.closeScreenManager();
+		_MainScreenManager.EnableInput();
+		BonusHandler lBonusHandler = _MainScreenManager._CurrentScreen.GetComponent<BonusHandler>();
+		if(PlayerPrefs.GetInt("ISBonusSpinsActive") == 0)
+			lBonusHandler.GetComponent<MainScreenGUIItemsManager>().DeActivateFreeSpin();
+		lBonusHandler.enabled = true;
+		lBonusHandler.checkBonusState();
 	}
 
+	/// <summary>
+	/// When the bonus screen's manager goes, the newest remaining manager takes the input.
+	/// </summary>
 	public void closeBonusScreenFromBonus()
 	{
+		mBonusScreenManager.closeScreenManager();
 	}
 
 	public void LoadShopFromNotEnoughCoinsPopUp()
