@@ -142,7 +142,7 @@ public class ScreenManager : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// From the newest manager down, among those taking input with a screen: a screen still
+	/// From the newest manager down, among those taking input with an active screen: a screen still
 	/// entering or leaving drops the press, a screen that handles it ends the search, and a screen
 	/// that leaves it to the base passes it to the next one.
 	/// </summary>
@@ -151,7 +151,7 @@ public class ScreenManager : MonoBehaviour
 		for(int i = sLiveManagers.Count - 1; i >= 0; i--)
 		{
 			ScreenManager lManager = sLiveManagers[i];
-			if(lManager == null || !lManager.mbInputEnabled || lManager._CurrentScreen == null)
+			if(lManager == null || !lManager.mbInputEnabled || lManager._CurrentScreen == null || !lManager._CurrentScreen.activeInHierarchy)
 				continue;
 			GUIItemsManager lScreen = lManager._CurrentScreen.GetComponent<GUIItemsManager>();
 			if(lScreen == null)

@@ -9,16 +9,15 @@ using Xunit;
 public class ShopTests
 {
 	/// <summary>
-	/// Starts Cricket (first start: 200 coins, then coins are added) and opens the shop as the
-	/// menu's CoinsButton does.
+	/// Starts Cricket (first start: 200 coins, then coins are added) and taps the menu's CoinsButton.
 	/// </summary>
 	public static void OpenShop(string prefs, int addedCoins)
 	{
 		Play.Cricket(prefs);
 		GameManager.instance.scrPlayerManager.SetTotalCoinStatus(eOperation.Add, addedCoins);
-		GameManager.instance._sGUIHandler._ShopCalledScreen = eShopCalledScreen.MainMenu;
-		GameManager.instance._sGUIHandler._MainScreenManager.LoadScreen("ShopScreen");
-		EngineLoop.Run(0.6f);
+		EngineLoop.Run(0.4f);
+		Tap("CoinsButton");
+		EngineLoop.Run(0.2f);
 	}
 
 	public static void Tap(string name)
@@ -44,7 +43,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void TabsSwitchAndBackButtonOrBackClosesTheShop()
+	public void CoinsButtonOpensTheShopWhoseTabsSwitchAndBackButtonOrBackCloses()
 	{
 		OpenShop(Play.NewPrefs(), 0);
 		Assert.True(Shows("[Coin1BG]") && Shows("CoinText: 200"));
@@ -55,18 +54,24 @@ public class ShopTests
 		Tap("CoinsTab");
 		Assert.True(Shows("[Coin7BG]") && !Shows("Player2Name: Opener"));
 		Tap("BackButton");
-		Assert.False(Shows("[Coin1BG]") || Shows("[CoinsTab]"));
-		Assert.Null(GameObject.Find("bat"));
+		Assert.True(Shows("[PlayButton]") && !Shows("[Coin1BG]") && !Shows("[CoinsTab]"));
+		Assert.Null(GameObject.Find("ShopScreenPlayer"));
+		Tap("CoinsButton");
+		EngineLoop.Run(0.2f);
+		EngineLoop.Back();
+		EngineLoop.Run(0.4f);
+		Assert.True(Shows("[PlayButton]") && !Shows("[Coin1BG]") && !Shows("[BackButton]"));
+		Tap("CoinsButton");
+		Assert.True(Shows("[Coin1BG]"));
 	}
 
 	[Fact]
 	public void FromTheNotEnoughCoinsPopUpTheShopClosesBackToTheLevel()
 	{
 		Play.Cricket(Play.NewPrefs());
-		GameManager.instance._sGUIHandler.setSceneIndex(3);
-		GameManager.instance._sGUIHandler._MainScreenManager.LoadScreen("LevelSelectionScreen");
-		EngineLoop.Run(0.5f);
-		GameManager.instance.scrPlayerManager.SetTotalCoinStatus(eOperation.Substract, 185);
+		GameManager.instance.scrPlayerManager.SetTotalCoinStatus(eOperation.Substract, 195);
+		EngineLoop.Run(0.4f);
+		Tap("PlayButton");
 		Tap("Level1Button");
 		Tap("PlayButton");
 		Tap("StoreButton");
@@ -77,10 +82,13 @@ public class ShopTests
 		Tap("PlayButton");
 		Assert.True(Shows("MessageText: Not enough coins"));
 		Tap("StoreButton");
-		EngineLoop.Run(0.4f);
+		Tap("Bip001");
+		EngineLoop.Run(0.6f);
+		Tap("BackFromPlayer");
+		EngineLoop.Run(1.5f);
 		EngineLoop.Back();
 		EngineLoop.Run(0.4f);
-		Assert.False(Shows("[CoinsTab]") || Shows("MessageText: Not enough coins"));
+		Assert.False(Shows("[CoinsTab]") || Shows("MessageText: Not enough coins") || Shows("[CoinsButton]"));
 		Assert.True(Shows("LevelIndexText: Level 1"));
 	}
 
