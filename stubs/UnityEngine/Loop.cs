@@ -455,7 +455,7 @@ namespace UnityEngine
 			}
 			for (int i = 0; i < objects.Count; i++)
 				objects[i].mDestroyed = true;
-			if (go != null && go.mTransform.mParent != null)
+			if ((object)go != null && go.mTransform.mParent != null)
 				go.mTransform.mParent.mChildren.Remove(go.mTransform);
 			sObjects.RemoveAll(IsDestroyedObject);
 			sComponents.RemoveAll(IsDestroyedComponent);

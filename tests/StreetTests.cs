@@ -1,0 +1,125 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The country streets: a hit prop scores and reacts, and the chains pay their bonuses.
+/// </summary>
+public class StreetTests
+{
+	GameManager mGame;
+
+	/// <summary>
+	/// The Cricket scene with the street placed as a level places it, and play started. The score
+	/// pop-up ("Pop") and the bonus object ("Bonus", handler inactive) stand in for the core's prefabs.
+	/// </summary>
+	GameObject Street(string name)
+	{
+		Play.Cricket(Play.NewPrefs());
+		mGame = GameManager.instance;
+		mGame._LevelHudHandler = mGame.gameObject.AddComponent<LevelHudHandler>();
+		BonusObjectsCreator c = mGame._sBonusObjectsCreator;
+		c._gscoreText = new GameObject("Pop");
+		c._gscoreText.AddComponent<GUIText>();
+		c._gscoringGameObject = new GameObject("Bonus");
+		GameObject h = new GameObject("Handler");
+		h.transform.parent = c._gscoringGameObject.transform;
+		h.SetActive(false);
+		h.AddComponent<BonusObjectHandler>()._cBONUSPROPERTIES = new BonusObjectHandler.BONUSPROPERTIES();
+		c._1000Elements = new BONUSELEMENTS();
+		c._gBallon = (GameObject)Resources.Load("Balloon");
+		c._gcar = (GameObject)Resources.Load("Car");
+		GameObject s = (GameObject)Object.Instantiate(Resources.Load(name));
+		mGame._instantiatedCountry = s;
+		EngineLoop.Step();
+		EventManager.GameStartTrigger();
+		return s;
+	}
+
+	/// <summary>
+	/// A ball off the bat, flying free as the game's split balls do, straight from one point into
+	/// another at 25 units a second; time runs until it is there.
+	/// </summary>
+	static void Throw(Vector3 from, Vector3 to)
+	{
+		GameObject b = new GameObject("BallTest(Clone)");
+		b.transform.position = from;
+		b.AddComponent<SphereCollider>().radius = 0.2f;
+		b.AddComponent<BallScriptTest>().SetForSplitterPower();
+		Rigidbody r = b.AddComponent<Rigidbody>();
+		r.useGravity = false;
+		r.velocity = (to - from).normalized * 25f;
+		EngineLoop.Run((to - from).magnitude / 25f + 0.1f);
+	}
+
+	static readonly Vector3 Bat = new Vector3(0, 1, 0);
+
+	/// <summary>The kinds of the bonus objects made since the last call, in order.</summary>
+	static string Bonuses()
+	{
+		string kinds = "";
+		for (GameObject g = GameObject.Find("Bonus(Clone)"); g != null; g = GameObject.Find("Bonus(Clone)"))
+		{
+			g.name = "Counted";
+			kinds += g.transform.GetChild(0).GetComponent<BonusObjectHandler>()._cBONUSPROPERTIES._eBONUSAMOUNTTYPE + " ";
+		}
+		return kinds.Trim();
+	}
+
+	/// <summary>A short throw from 2 units in front, for moving targets.</summary>
+	static void Hit(Transform t)
+	{
+		Throw(t.position - new Vector3(0, 0, 2), t.position);
+	}
+
+	[Fact]
+	public void SAHotelAndCylinderHitsScore()
+	{
+		GameObject s = Street("SAStreet");
+		Throw(Bat, new Vector3(-14, 2.5f, 22));
+		Assert.Equal(100, mGame.scoreStatus);
+		Assert.Contains("Pop(Clone): 100", EngineLoop.ScreenText());
+		Assert.Contains("April 1-Cricket sfx- west indies -ball hit on tent", AudioSource.Played);
+		Assert.True(s.transform.Find("HotelAnimator").animation["HotelShake"].time > 0);
+		Throw(Bat, new Vector3(5, 0.75f, 15.5f));
+		Assert.Equal(1, mGame.BarrelhitStatus);
+		Assert.Equal(1, s.GetComponent<SAStreetHandler>().CylinderCountStatus);
+		Assert.Contains("April 1-Cricket sfx- west indies- blast", AudioSource.Played);
+		Assert.Null(s.transform.Find("Cylinders/Cylinder2"));
+	}
+
+	[Fact]
+	public void SACloud9ChainPaysOnTheSixthBoard()
+	{
+		GameObject s = Street("SAStreet");
+		SAStreetHandler street = s.GetComponent<SAStreetHandler>();
+		Transform boards = s.transform.Find("Cloud9");
+		for (int i = 0; i < 5; i++)
+			Throw(Bat, boards.GetChild(i).position);
+		Assert.Equal(5, street.Cloud9CountStatus);
+		Assert.Contains("Pop(Clone): 500", EngineLoop.ScreenText());
+		Assert.Equal("", Bonuses());
+		Throw(Bat, boards.GetChild(5).position);
+		Assert.Equal(1, mGame.Cloud9hitStatus);
+		Assert.Equal(0, street.Cloud9CountStatus);
+		Assert.Equal("_10000score _Add5Balls", Bonuses());
+	}
+
+	[Fact]
+	public void SAMillBladesChainThenTheBareHubPays()
+	{
+		GameObject s = Street("SAStreet");
+		Transform hub = s.transform.Find("Windmill/FanCenter");
+		Hit(hub.GetChild(0));
+		Assert.Equal(1, mGame.WindMillhitStatus);
+		Assert.Contains("April 1-Cricket sfx- west indies -ball hit wheal of wind mill", AudioSource.Played);
+		Hit(hub.GetChild(0));
+		Hit(hub.GetChild(0));
+		Assert.Equal("", Bonuses());
+		Hit(hub.GetChild(0));
+		Assert.Equal(4, s.GetComponent<SAStreetHandler>().MillFanCountStatus);
+		Assert.Equal("_ScoreMultiplier _Add3Balls _ScoreMultiplier _Add3Balls", Bonuses());
+		Hit(hub);
+		Assert.Equal("_1000score", Bonuses());
+	}
+
+}
