@@ -122,4 +122,80 @@ public class StreetTests
 		Assert.Equal("_1000score", Bonuses());
 	}
 
+	[Fact]
+	public void SAShipBoxesOpenTheTreasureBox()
+	{
+		Transform ship = Street("SAStreet").transform.Find("ShipAnimation/ship01/ship");
+		Hit(ship.Find("RotatorBox1"));
+		Hit(ship.Find("BonusElement1"));
+		Assert.Null(GameObject.Find("SATreasureBox(Clone)"));
+		Hit(ship.Find("RotatorBox2"));
+		Assert.Equal(1, mGame.SmokeHitStatus);
+		Hit(ship.Find("BonusElement1"));
+		EngineLoop.Run(1f);
+		Hit(GameObject.Find("SATreasureBox(Clone)").transform);
+		Assert.Equal("_1000score _1000score", Bonuses());
+	}
+
+	[Fact]
+	public void WIVanLightAndBalloonHitsScore()
+	{
+		GameObject s = Street("WIStreet");
+		Throw(Bat, new Vector3(-15, 3.8f, 16));
+		Assert.Equal(1, mGame.GellatoChainhitStatus);
+		Assert.Contains("Pop(Clone): 200", EngineLoop.ScreenText());
+		Assert.Contains("April 2- sfx- south africa-ball hit on van", AudioSource.Played);
+		EngineLoop.Run(2f);
+		Assert.False(s.transform.Find("GelatoVan/Light1").gameObject.activeSelf);
+		Hit(GameObject.Find("Balloon(Clone)/Blimp").transform);
+		Hit(GameObject.Find("Balloon(Clone)/Blimp").transform);
+		Assert.Equal(1, mGame.BlimphitStatus);
+		Assert.Contains("Pop(Clone): 150", EngineLoop.ScreenText());
+		Assert.Contains("MultiplierCounter: 2", EngineLoop.ScreenText());
+	}
+
+	[Fact]
+	public void WIOrlandoRowPaysOnTheThirdHouse()
+	{
+		GameObject s = Street("WIStreet");
+		Throw(Bat, s.transform.Find("HouseA1").position + Vector3.up * 3);
+		Throw(Bat, s.transform.Find("HouseA2").position + Vector3.up * 3);
+		Assert.Equal(1, mGame.Orlando2ChainhitStatus);
+		Assert.Equal("", Bonuses());
+		Throw(Bat, s.transform.Find("HouseA3").position + Vector3.up * 3);
+		Assert.Equal("_Add3Balls _ScoreMultiplier", Bonuses());
+		Assert.Equal(ScoringObjectsUtiliser.ObjectsState._scoringState, s.transform.Find("HouseA1").GetComponent<OrlandoHandler>()._objectsState);
+		EngineLoop.Run(1.5f);
+		Assert.Equal(ScoringObjectsUtiliser.ObjectsState._destroyingstate, s.transform.Find("HouseA3").GetComponent<OrlandoHandler>()._objectsState);
+	}
+
+	[Fact]
+	public void WIGelatoChainBringsTheConeWhichResetsTheLights()
+	{
+		Transform van = Street("WIStreet").transform.Find("GelatoVan");
+		for (int i = 1; i <= 6; i++)
+			Throw(Bat, van.Find("Light" + i).position);
+		Assert.Equal("_Add5Balls", Bonuses());
+		Throw(Bat, GameObject.Find("WICone(Clone)").transform.position + Vector3.up);
+		Assert.Equal("_1000score _1000score", Bonuses());
+		Assert.Contains("Pop(Clone): 200", EngineLoop.ScreenText());
+		EngineLoop.Run(0.5f);
+		Assert.Null(GameObject.Find("WICone(Clone)"));
+		Assert.True(van.Find("Light1").gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void WIManTargetsPayMoreInTurnThenANewGroupRises()
+	{
+		Street("WIStreet");
+		EngineLoop.Run(2.5f);
+		for (int i = 1; i <= 3; i++)
+		{
+			Throw(Bat, new Vector3(3 * i - 6, 1, 34));
+			Assert.Contains("Pop(Clone): " + i * 100, EngineLoop.ScreenText());
+		}
+		EngineLoop.Run(2.5f);
+		Assert.Equal(36, GameObject.Find("WIManTarget(Clone)").transform.position.z);
+		Assert.Contains("April 1-Cricket sfx-west indies & south africa-board men hit", AudioSource.Played);
+	}
 }
