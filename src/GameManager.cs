@@ -47,8 +47,8 @@ public class GameManager : MonoBehaviour
 	public bool DoBoostAnimations;
 	public bool BoolLevelAchievedChecked;
 	/// <summary>
-	/// The level's score. Setting it adds the value times the score multiplier during play, so
-	/// setting 0 adds nothing.
+	/// The level's score. Setting it adds the value times the score multiplier, so setting 0 adds
+	/// nothing.
 	/// </summary>
 	public int scoreStatus
 	{
@@ -58,11 +58,8 @@ public class GameManager : MonoBehaviour
 		}
 		set
 		{
-			if(mbPlaying)
-			{
-				miHits[(int)eHit.Score] += value * IncrementScoreMultiplier;
-				updateLevelHud();
-			}
+			miHits[(int)eHit.Score] += value * miScoreMultiplier;
+			updateLevelHud();
 		}
 	}
 	public int currentScoreSucess;
@@ -75,11 +72,11 @@ public class GameManager : MonoBehaviour
 	{
 		get
 		{
-			return miHits[(int)eHit.Multiplier];
+			return miScoreMultiplier;
 		}
 		set
 		{
-			miHits[(int)eHit.Multiplier] += value;
+			miScoreMultiplier += value;
 		}
 	}
 
@@ -134,6 +131,7 @@ public class GameManager : MonoBehaviour
 	}
 
 	private int[] miHits = new int[(int)eHit.Count];
+	private int miScoreMultiplier = 1;
 	private int miBallsInLevel;
 	private int miBallsLeft;
 	private bool mbPlaying;
@@ -256,7 +254,7 @@ public class GameManager : MonoBehaviour
 	{
 		mLevelDetails = pDetails;
 		miHits = new int[(int)eHit.Count];
-		miHits[(int)eHit.Multiplier] = 1;
+		miScoreMultiplier = 1;
 		miBallsInLevel = pDetails.BallsAvailable;
 		miBallsLeft = miBallsInLevel;
 		_BallThrownCount = 0;
@@ -354,6 +352,7 @@ public class GameManager : MonoBehaviour
 		takeHit(ref SplitterhitStatus, eHit.Splitter);
 		takeHit(ref WindMillhitStatus, eHit.WindMill);
 		miHits[(int)eHit.AnyOrlando] = miHits[(int)eHit.Orlando1] + miHits[(int)eHit.Orlando2];
+		miHits[(int)eHit.Multiplier] = miScoreMultiplier;
 		updateProgress();
 		if(_ProgressionOfLevel >= 100)
 			BoolLevelAchievedChecked = false;
@@ -497,7 +496,7 @@ public class GameManager : MonoBehaviour
 	/// </summary>
 	void updateLevelHud()
 	{
-		if(_LevelHudHandler._BallCountMesh != null)
+		if(_LevelHudHandler != null && _LevelHudHandler._BallCountMesh != null)
 		{
 			_LevelHudHandler._BallCountMesh.text = "" + miBallsLeft;
 			_LevelHudHandler._ScoreMesh.text = "" + scoreStatus;

@@ -3,23 +3,41 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-public class GamePlayTests
+public class GamePlayTests : System.IDisposable
 {
+	/// <summary>
+	/// The game's static events outlive a scene: each test starts and leaves them empty, as a new
+	/// start of the game has them.
+	/// </summary>
+	public GamePlayTests()
+	{
+		Dispose();
+	}
+
+	public void Dispose()
+	{
+		foreach(FieldInfo f in typeof(EventManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+			f.SetValue(null, null);
+	}
+
 	static readonly Vector3 P1 = new Vector3(0, 5, 25), P4 = new Vector3(-4, 9, 25);
 
 	/// <summary>
-	/// Opens a level's loading screen from the country's level selection (level selection opened
-	/// as the menu's Play does) and runs until its loaded screen offers the start.
+	/// From the menu, as a player: the country on the tray (India bought before), a level of its
+	/// first pack, maybe a bomb, Play; then time until the loaded screen offers the start.
 	/// </summary>
-	static void OpenLevel(string prefs, int country, string levelButton, bool buyBomb)
+	static void OpenLevel(string prefs, string country, string levelButton, bool buyBomb)
 	{
-		// The game's static events outlive a scene; a new start has none.
-		foreach(FieldInfo f in typeof(EventManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
-			f.SetValue(null, null);
 		Play.Cricket(prefs);
-		GameManager.instance._sGUIHandler.setSceneIndex(country);
-		GameManager.instance._sGUIHandler._MainScreenManager.LoadScreen("LevelSelectionScreen");
-		EngineLoop.Run(0.5f);
+		PlayerPrefs.SetInt("IndiaStatus", 1);
+		Play.Cricket(prefs);
+		EngineLoop.Run(1.5f);
+		for(int i = 0; i < (country == "IndiaPlay" ? 2 : 0); i++)
+		{
+			EngineLoop.Swipe(600, 320, 300, 320);
+			EngineLoop.Run(2);
+		}
+		Tap(country);
 		Tap(levelButton);
 		if(buyBomb)
 			Tap("BombPowerUpButton");
@@ -62,7 +80,7 @@ public class GamePlayTests
 	[Fact]
 	public void ALevelIsPlayedFromItsLoadingScreen()
 	{
-		OpenLevel(Play.NewPrefs(), 3, "Level1Button", true);
+		OpenLevel(Play.NewPrefs(), "IndiaPlay", "Level1Button", true);
 		Assert.Contains("Objective Text: Score 700 runs in 10 balls", Screen());
 		Tap("StartButton");
 		Assert.Contains("BombCountText: 1", Screen());
@@ -72,12 +90,12 @@ public class GamePlayTests
 
 		// The bomb lands on the 100 and takes the kite (200) and the three extra balls with it.
 		Bat(P1);
-		Assert.Contains("Score: 300", Screen());
-		Assert.Contains("Balls: 12", Screen());
+		Assert.Contains("ScoreText: 300", Screen());
+		Assert.Contains("BallText: 12", Screen());
 		NextBall();
 		EngineLoop.Run(4f);
-		Assert.Contains("Balls: 11", Screen());
-		Assert.Contains("Score: 300", Screen());
+		Assert.Contains("BallText: 11", Screen());
+		Assert.Contains("ScoreText: 300", Screen());
 		NextBall();
 		Assert.Contains("ProgressText: Progress  :  42%", Screen());
 	}
@@ -85,7 +103,7 @@ public class GamePlayTests
 	[Fact]
 	public void PauseStopsPlayResumeGoesOnRestartReplaysQuitLeaves()
 	{
-		OpenLevel(Play.NewPrefs(), 3, "Level1Button", false);
+		OpenLevel(Play.NewPrefs(), "IndiaPlay", "Level1Button", false);
 		Tap("StartButton");
 		NextBall();
 		Tap("PauseButton");
@@ -110,17 +128,19 @@ public class GamePlayTests
 		Assert.Equal(165, GameManager.instance.scrPlayerManager.GetTotalCoinStatus());
 		EngineLoop.Run(1.5f);
 		Tap("StartButton");
-		Assert.Contains("Balls: 10", Screen());
+		Assert.Contains("BallText: 10", Screen());
 		Tap("PauseButton");
 		Tap("QuitButton");
 		Assert.Null(GameObject.Find("INDStreet(Clone)"));
+		Assert.DoesNotContain("[PauseButton]", Screen());
+		Assert.Contains("[PlayButton]", Screen());
 	}
 
 	[Fact]
 	public void GoalsReachedWinAndNoBallsLeftFails()
 	{
 		string prefs = Play.NewPrefs();
-		OpenLevel(prefs, 3, "Level1Button", true);
+		OpenLevel(prefs, "IndiaPlay", "Level1Button", true);
 		Tap("StartButton");
 		Tap("BombButton");
 		Bat(P1);
@@ -148,7 +168,7 @@ public class GamePlayTests
 		Tap("StartButton");
 		while(GameObject.Find("RoundCompletionText") == null)
 			EngineLoop.Step();
-		Assert.Contains("Balls: 0", Screen());
+		Assert.Contains("BallText: 0", Screen());
 		Assert.Contains("RoundCompletionText: ROUND FAILED", Screen());
 		EngineLoop.Run(2.5f);
 		screen = Screen();
@@ -158,5 +178,7 @@ public class GamePlayTests
 		Tap("ReplayButton");
 		Assert.Contains("LevelIndexText: Level 2", Screen());
 		Assert.Contains("[ReplayLevel]", Screen());
+		Tap("HomeButton");
+		Assert.Contains("[PlayButton]", Screen());
 	}
 }
