@@ -20,6 +20,12 @@ public class GamePlayTests : System.IDisposable
 			f.SetValue(null, null);
 	}
 
+	static void NewStart(string prefs)
+	{
+		new GamePlayTests();
+		Play.Cricket(prefs);
+	}
+
 	static readonly Vector3 P1 = new Vector3(0, 5, 25), P4 = new Vector3(-4, 9, 25);
 
 	/// <summary>
@@ -30,7 +36,7 @@ public class GamePlayTests : System.IDisposable
 	{
 		Play.Cricket(prefs);
 		PlayerPrefs.SetInt("IndiaStatus", 1);
-		Play.Cricket(prefs);
+		NewStart(prefs);
 		EngineLoop.Run(1.5f);
 		for(int i = 0; i < (country == "IndiaPlay" ? 2 : 0); i++)
 		{
@@ -141,6 +147,8 @@ public class GamePlayTests : System.IDisposable
 	{
 		string prefs = Play.NewPrefs();
 		OpenLevel(prefs, "IndiaPlay", "Level1Button", true);
+		GameManager.instance.scrPlayerManager.ActivateAndUnlockBat("Striker");
+		GameManager.instance.scrPlayerManager.ActivateAndUnlockBat("Striker");
 		Tap("StartButton");
 		Tap("BombButton");
 		Bat(P1);
@@ -151,14 +159,14 @@ public class GamePlayTests : System.IDisposable
 		EngineLoop.Run(2.5f);
 		List<string> screen = Screen();
 		Assert.Contains("CurrentScoreText: Current Score : 900", screen);
-		Assert.Contains("BatBonusText: Bat Bonus : 0", screen);
-		Assert.Contains("TotalScoreText: Score : 900", screen);
+		Assert.Contains("BatBonusText: Bat Bonus : 90", screen);
+		Assert.Contains("TotalScoreText: Score : 990", screen);
 		Assert.Contains("CoinEarnedText: 40", screen);
 		Assert.Contains("CoinText: 210", screen);
 		Assert.Contains("[Star1]", screen);
 		Assert.DoesNotContain("[Star2]", screen);
 		Assert.Equal(1, PlayerPrefs.GetInt("Level61Stars"));
-		Assert.Equal(900, PlayerPrefs.GetInt("Level61BestScore"));
+		Assert.Equal(990, PlayerPrefs.GetInt("Level61BestScore"));
 
 		Tap("NextButton");
 		Assert.Contains("[NextLevel]", Screen());
@@ -180,5 +188,107 @@ public class GamePlayTests : System.IDisposable
 		Assert.Contains("[ReplayLevel]", Screen());
 		Tap("HomeButton");
 		Assert.Contains("[PlayButton]", Screen());
+	}
+
+	/// <summary>
+	/// A level of the country built as its level-loading screen's Play builds it, and started.
+	/// </summary>
+	static GUIHandler Level(int country, int level)
+	{
+		NewStart(Play.NewPrefs());
+		GUIHandler gui = GameManager.instance._sGUIHandler;
+		gui.setSceneIndex(country);
+		gui.LevelIndexStatus = level;
+		gui.replayagain();
+		GameManager.instance.UpdaatingGameStates(eGameStates.GameStart);
+		return gui;
+	}
+
+	[Fact]
+	public void ProgressIsTheMeanOfTheLevelTypesGoals()
+	{
+		Level(1, 1);
+		GameManager game = GameManager.instance;
+		game.scoreStatus = 150;
+		EngineLoop.Step();
+		Assert.Equal(50f, game._ProgressionOfLevel);
+
+		Level(1, 10);
+		game = GameManager.instance;
+		game.Cloud9hitStatus = 1;
+		game.WindMillhitStatus = 1;
+		EngineLoop.Step();
+		Assert.Equal(66f, game._ProgressionOfLevel);
+		Assert.True(game.BoolLevelAchievedChecked);
+		game.CoconuthitStatus = 1;
+		EngineLoop.Step();
+		Assert.Equal(100f, game._ProgressionOfLevel);
+		Assert.False(game.BoolLevelAchievedChecked);
+
+		Level(1, 13);
+		game = GameManager.instance;
+		game.BarrelhitStatus = 1;
+		EngineLoop.Step();
+		Assert.Equal(25f, game._ProgressionOfLevel);
+
+		// Reach x3: the multiplier starts at 1 and each multiplier bonus adds 1; scores count it.
+		Level(3, 65);
+		game = GameManager.instance;
+		EngineLoop.Step();
+		Assert.Equal(33f, game._ProgressionOfLevel);
+		game.IncrementScoreMultiplier = 1;
+		game.scoreStatus = 100;
+		EngineLoop.Step();
+		Assert.Equal(66f, game._ProgressionOfLevel);
+		Assert.Equal(200, game.scoreStatus);
+	}
+
+	[Fact]
+	public void StarsComeFromTheScoreAndCoinsFromTheFirstOrReplayTable()
+	{
+		GUIHandler gui = Level(3, 61);
+		gui.setLevelResult(1000);
+		Assert.Equal(1, gui.CurrentLevelStarAchieved);
+		Assert.Equal(40, gui.CurrentLevelCoin);
+		gui.setLevelResult(1400);
+		Assert.Equal(3, gui.CurrentLevelStarAchieved);
+		Assert.Equal(60, gui.CurrentLevelCoin);
+		gui.setLevelResult(1100);
+		Assert.Equal(2, gui.CurrentLevelStarAchieved);
+		Assert.Equal(40, gui.CurrentLevelCoin);
+		Assert.Equal(3, PlayerPrefs.GetInt("Level61Stars"));
+		Assert.Equal(1400, PlayerPrefs.GetInt("Level61BestScore"));
+		Assert.Equal(340, GameManager.instance.scrPlayerManager.GetTotalCoinStatus());
+	}
+
+	[Fact]
+	public void BallsAndPowerUpsAreCounted()
+	{
+		Play.Cricket(Play.NewPrefs());
+		GUIHandler gui = GameManager.instance._sGUIHandler;
+		gui.setSceneIndex(3);
+		gui.LevelIndexStatus = 71;
+		gui.AddBombPowerUp();
+		gui.replayagain();
+		GameManager game = GameManager.instance;
+		Assert.Equal(2, game.BombAvailableLevel);
+		Assert.Equal(1, game.SplitterAvailableLevel);
+		Assert.Equal(1, gui.GetBombAvailableInLevelSelection());
+		game.SettingNextBallPowerUp(POWERUPTYPE.SPLITTER);
+		Assert.Equal(0, game.SplitterAvailableLevel);
+		Assert.Equal(POWERUPTYPE.SPLITTER, game.SetPowerUpType);
+		Assert.Equal("SPLITTER", game.PowerUpTypeText);
+		game.SettingNextBallPowerUp(POWERUPTYPE.NOTHING);
+		Assert.Equal(POWERUPTYPE.NOTHING, game.SetPowerUpType);
+
+		game.UpdaatingGameStates(eGameStates.GameStart);
+		game.AddBall(3);
+		game._BallThrownCount = 14;
+		game.RemainingBallCalculation();
+		Assert.Contains("BallText: 1", Screen());
+		game._BallThrownCount = 15;
+		game.RemainingBallCalculation();
+		EngineLoop.Run(0.1f);
+		Assert.Contains("RoundCompletionText: ROUND FAILED", Screen());
 	}
 }
