@@ -200,6 +200,7 @@ public class GamePlayTests : System.IDisposable
 		gui.setSceneIndex(country);
 		gui.LevelIndexStatus = level;
 		gui.replayagain();
+		EngineLoop.Step();
 		GameManager.instance.UpdaatingGameStates(eGameStates.GameStart);
 		return gui;
 	}
@@ -290,5 +291,21 @@ public class GamePlayTests : System.IDisposable
 		game.RemainingBallCalculation();
 		EngineLoop.Run(0.1f);
 		Assert.Contains("RoundCompletionText: ROUND FAILED", Screen());
+	}
+
+	[Fact]
+	public void LevelOnesFirstBonusGetsTheTutorialArrowUntilItGoes()
+	{
+		Level(1, 1);
+		EngineLoop.Run(1f);
+		Assert.Equal(new Vector3(0, 7.5f, 25), GameObject.Find("TutorialArrow(Clone)").transform.position, new Near());
+		EngineLoop.Run(9f);
+		Assert.Null(GameObject.Find("TutorialArrow(Clone)"));
+	}
+
+	class Near : IEqualityComparer<Vector3>
+	{
+		public bool Equals(Vector3 a, Vector3 b) { return (a - b).magnitude < 1.5f; }
+		public int GetHashCode(Vector3 v) { return 0; }
 	}
 }
