@@ -373,11 +373,11 @@ public class GUIHandler : MonoBehaviour
 			CurrentLevelStarAchieved = 3;
 		else if(pTotalScore >= lLevel.ScoreToAchieve2Star)
 			CurrentLevelStarAchieved = 2;
-		int[] lCoins;
-		if(PlayerPrefs.GetInt(lKey + "Stars") == 0)
-			lCoins = new int[] { _CoinDetailsFirstTime[lPack].CoinValue1StarAchieved, _CoinDetailsFirstTime[lPack].CoinValue2StarAchieved, _CoinDetailsFirstTime[lPack].CoinValue3StarAchieved };
-		else
-			lCoins = new int[] { _CoinDetailsReplayTime[lPack].CoinValue1StarAchieved, _CoinDetailsReplayTime[lPack].CoinValue2StarAchieved, _CoinDetailsReplayTime[lPack].CoinValue3StarAchieved };
+		CoinDetailsFirstTime lFirst = _CoinDetailsFirstTime[lPack];
+		CoinDetailsReplayTime lReplay = _CoinDetailsReplayTime[lPack];
+		int[] lCoins = { lFirst.CoinValue1StarAchieved, lFirst.CoinValue2StarAchieved, lFirst.CoinValue3StarAchieved };
+		if(PlayerPrefs.GetInt(lKey + "Stars") > 0)
+			lCoins = new int[] { lReplay.CoinValue1StarAchieved, lReplay.CoinValue2StarAchieved, lReplay.CoinValue3StarAchieved };
 		CurrentLevelCoin = lCoins[CurrentLevelStarAchieved - 1];
 		GameManager.instance.scrPlayerManager.SetTotalCoinStatus(eOperation.Add, CurrentLevelCoin);
 		PlayerPrefs.SetInt(lKey + "Stars", Mathf.Max(CurrentLevelStarAchieved, PlayerPrefs.GetInt(lKey + "Stars")));

@@ -496,7 +496,7 @@ public class GameManager : MonoBehaviour
 	/// </summary>
 	void updateLevelHud()
 	{
-		if(_LevelHudHandler != null && _LevelHudHandler._BallCountMesh != null)
+		if(_LevelHudHandler._BallCountMesh != null)
 		{
 			_LevelHudHandler._BallCountMesh.text = "" + miBallsLeft;
 			_LevelHudHandler._ScoreMesh.text = "" + scoreStatus;
