@@ -150,11 +150,12 @@ public class GUIHandler : MonoBehaviour
 	}
 
 	/// <summary>
-	/// When the bonus screen's manager goes, the newest remaining manager takes the input.
+	/// The not-enough-coins pop-up under the bonus screen takes input again.
 	/// </summary>
 	public void closeBonusScreenFromBonus()
 	{
 		mBonusScreenManager.closeScreenManager();
+		StartCoroutine(EnableInputAfter(mBonusScreenManager, GameManager.instance.PopUpScreenManager));
 	}
 
 	/// <summary>
@@ -302,14 +303,17 @@ public class GUIHandler : MonoBehaviour
 	{
 		LevelSelectionScreen.SetActive(true);
 		PackSelectionScreen.SetActive(true);
-		StartCoroutine(EnableMainInputAfter(LevelLoadingScreen.transform.parent.GetComponent<ScreenManager>()));
+		StartCoroutine(EnableInputAfter(LevelLoadingScreen.transform.parent.GetComponent<ScreenManager>(), _MainScreenManager));
 	}
 
-	System.Collections.IEnumerator EnableMainInputAfter(ScreenManager closing)
+	/// <summary>
+	/// The manager takes input once the closing one is gone, after the newest-takes-input rule ran.
+	/// </summary>
+	System.Collections.IEnumerator EnableInputAfter(ScreenManager closing, ScreenManager manager)
 	{
 		while(closing != null)
 			yield return null;
-		_MainScreenManager.EnableInput();
+		manager.EnableInput();
 	}
 
 	public void gotoLevelGamePlay()

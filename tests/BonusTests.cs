@@ -125,19 +125,27 @@ public class BonusTests
 	}
 
 	[Fact]
-	public void FromTheNotEnoughCoinsPopUpTheBonusScreenGivesInputBack()
+	public void FromTheNotEnoughCoinsPopUpTheBonusScreenGivesThePopUpBack()
 	{
 		Play.Cricket(Play.NewPrefs());
+		EngineLoop.Run(2);
+		GameManager.instance.scrPlayerManager.SetTotalCoinStatus(eOperation.Substract, 195);
+		EngineLoop.Tap("PlayButton");
 		EngineLoop.Run(0.5f);
-		ScreenManager levelLoading = new GameObject("LevelLoadingSubScreenManager(Clone)").AddComponent<ScreenManager>();
-		GameManager.instance._sGUIHandler.createBonusScreenFromBonus();
+		EngineLoop.Tap("Level1Button");
+		EngineLoop.Run(0.5f);
+		EngineLoop.Tap("PlayButton");
+		EngineLoop.Run(0.5f);
+		EngineLoop.Tap("FreeCoinButton");
 		EngineLoop.Run(0.5f);
 		Assert.NotNull(GameObject.Find("BonusCameraNotEnoughCoin(Clone)"));
-		Assert.False(levelLoading.isInputEnabled());
 		EngineLoop.Tap("BackButton");
 		EngineLoop.Run(0.5f);
 		Assert.Null(GameObject.Find("BonusCameraNotEnoughCoin(Clone)"));
-		Assert.Null(GameObject.Find("BonusScreenManager(Clone)"));
-		Assert.True(levelLoading.isInputEnabled());
+		Assert.Contains("MessageText: Not enough coins", EngineLoop.ScreenText());
+		EngineLoop.Tap("BackButton");
+		EngineLoop.Run(0.5f);
+		Assert.DoesNotContain("MessageText: Not enough coins", EngineLoop.ScreenText());
+		Assert.Contains("LevelIndexText: Level 1", EngineLoop.ScreenText());
 	}
 }

@@ -105,10 +105,15 @@ namespace UnityEngine
 				Step();
 		}
 
-		/// <summary>Presses (one frame) and releases (next frame) on the active object of that name, then runs one more frame; false if there is none.</summary>
+		/// <summary>Presses (one frame) and releases (next frame) on the newest active object of that name (the one on top), then runs one more frame; false if there is none.</summary>
 		public static bool Tap(string name)
 		{
-			GameObject go = FindActive(name);
+			GameObject go = null;
+			for (int i = sObjects.Count - 1; i >= 0 && go == null; i--)
+			{
+				if (!sObjects[i].mDestroyed && sObjects[i].mName == name && sObjects[i].activeInHierarchy)
+					go = sObjects[i];
+			}
 			if (go == null)
 				return false;
 			Vector2 p = ScreenPointOf(go);
