@@ -25,7 +25,7 @@ public class ServicesTests
 		string prefs = Play.NewPrefs();
 		ShopTests.OpenShop(prefs, 0);
 		ShopTests.Tap("Coin1BG");
-		Assert.Equal("native: InAppConsumable 1", Native.NativeServices.Requests[Native.NativeServices.Requests.Count - 1]);
+		Assert.Equal("native: InAppConsumable 1 -> false", Native.NativeServices.Requests[Native.NativeServices.Requests.Count - 1]);
 		Assert.True(ShopTests.Shows("CoinText: 200") && ShopTests.Shows("RemoveAdsText: Any coin pack removes the ads"));
 		Assert.Equal(0, PlayerPrefs.GetInt("Cricket"));
 		try

@@ -29,18 +29,20 @@ namespace Native
 			{
 				line += " " + data;
 			}
+			string answer = null;
+			if(type == "InAppConsumable" || type == "InAppNonConsumable")
+			{
+				answer = PurchasesPaid ? "true" : "false";
+				line += " -> " + answer;
+			}
 			Requests.Add(line);
 			Console.WriteLine(line);
 
-			if(type == "InAppConsumable" || type == "InAppNonConsumable")
-			{
-				return PurchasesPaid ? "true" : "false";
-			}
 			if(type == "ApplicationQuit")
 			{
 				UnityEngine.Application.Quit();
 			}
-			return null;
+			return answer;
 		}
 	}
 }
