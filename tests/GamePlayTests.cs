@@ -1,31 +1,9 @@
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-public class GamePlayTests : System.IDisposable
+public class GamePlayTests
 {
-	/// <summary>
-	/// The game's static events outlive a scene: each test starts and leaves them empty, as a new
-	/// start of the game has them.
-	/// </summary>
-	public GamePlayTests()
-	{
-		Dispose();
-	}
-
-	public void Dispose()
-	{
-		foreach(FieldInfo f in typeof(EventManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
-			f.SetValue(null, null);
-	}
-
-	static void NewStart(string prefs)
-	{
-		new GamePlayTests();
-		Play.Cricket(prefs);
-	}
-
 	static readonly Vector3 P1 = new Vector3(0, 5, 25), P4 = new Vector3(-4, 9, 25);
 
 	/// <summary>
@@ -36,7 +14,7 @@ public class GamePlayTests : System.IDisposable
 	{
 		Play.Cricket(prefs);
 		PlayerPrefs.SetInt("IndiaStatus", 1);
-		NewStart(prefs);
+		Play.Cricket(prefs);
 		EngineLoop.Run(1.5f);
 		for(int i = 0; i < (country == "IndiaPlay" ? 2 : 0); i++)
 		{
@@ -195,7 +173,7 @@ public class GamePlayTests : System.IDisposable
 	/// </summary>
 	static GUIHandler Level(int country, int level)
 	{
-		NewStart(Play.NewPrefs());
+		Play.Cricket(Play.NewPrefs());
 		GUIHandler gui = GameManager.instance._sGUIHandler;
 		gui.setSceneIndex(country);
 		gui.LevelIndexStatus = level;

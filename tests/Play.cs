@@ -14,6 +14,9 @@ public static class Play
 	/// </summary>
 	public static void Cricket(string prefsFile)
 	{
+		// A new start of the program has no handlers left in the game's static events.
+		foreach(System.Reflection.FieldInfo f in typeof(EventManager).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic))
+			f.SetValue(null, null);
 		EngineLoop.Reset();
 		PlayerPrefs.FilePath = prefsFile;
 		Program.RegisterScenes();

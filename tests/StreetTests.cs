@@ -14,9 +14,6 @@ public class StreetTests
 	/// </summary>
 	GameObject Street(string name)
 	{
-		// Handlers left in the game's static events by earlier scenes go, as on a new start.
-		foreach(System.Reflection.FieldInfo f in typeof(EventManager).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic))
-			f.SetValue(null, null);
 		Play.Cricket(Play.NewPrefs());
 		mGame = GameManager.instance;
 		mGame._LevelHudHandler = mGame.gameObject.AddComponent<LevelHudHandler>();
