@@ -388,12 +388,22 @@ public class GUIHandler : MonoBehaviour
 		PlayerPrefs.SetInt(lKey + "BestScore", Mathf.Max(pTotalScore, PlayerPrefs.GetInt(lKey + "BestScore")));
 	}
 
+	/// <summary>
+	/// The time-attack screen with its country list.
+	/// </summary>
 	public void gotoTimeGamePlay()
 	{
+		_MainScreenManager.LoadScreen("TimeAttackScreen");
 	}
 
+	/// <summary>
+	/// A timed game on the first level of the chosen country (30 levels a country), then the HUD.
+	/// </summary>
 	public void LoadTimeGamePlay()
 	{
+		LevelIndexStatus = (int)GameManager.instance._eCOUNTRY * 30 + 1;
+		GameManager.instance.ResetTimeModeGamePlay();
+		_MainScreenManager.LoadScreen("TimeAttackHUDScreen");
 	}
 
 	/// <summary>

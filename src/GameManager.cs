@@ -353,6 +353,12 @@ public class GameManager : MonoBehaviour
 		takeHit(ref WindMillhitStatus, eHit.WindMill);
 		miHits[(int)eHit.AnyOrlando] = miHits[(int)eHit.Orlando1] + miHits[(int)eHit.Orlando2];
 		miHits[(int)eHit.Multiplier] = miScoreMultiplier;
+		// Timed play has no goals and no ball limit: it goes on until the time is up.
+		if(_GAMEMODE == GAMEMODE.TIMEBASED)
+		{
+			_TimeModeController.CountTime();
+			return;
+		}
 		updateProgress();
 		if(_ProgressionOfLevel >= 100)
 			BoolLevelAchievedChecked = false;
@@ -498,7 +504,7 @@ public class GameManager : MonoBehaviour
 	{
 		if(_LevelHudHandler._BallCountMesh != null)
 		{
-			_LevelHudHandler._BallCountMesh.text = "" + miBallsLeft;
+			_LevelHudHandler._BallCountMesh.text = "" + (_GAMEMODE == GAMEMODE.TIMEBASED ? _TimeModeController._BallsHit : miBallsLeft);
 			_LevelHudHandler._ScoreMesh.text = "" + scoreStatus;
 		}
 	}
@@ -512,6 +518,8 @@ public class GameManager : MonoBehaviour
 	{
 		if(!_bswipedBat)
 			return;
+		_TimeModeController._BallsHit++;
+		updateLevelHud();
 		Transform lBall = _sBowlerController._gBall.transform;
 		lBall.GetComponent<BallScriptTest>().HittedByBat();
 		if(sPowerUpController.ePowerUpType == POWERUPTYPE.SPLITTER)
@@ -558,12 +566,32 @@ public class GameManager : MonoBehaviour
 		PopUpScreenManager.LoadScreen("PowerUpTypeScreen");
 	}
 
+	/// <summary>
+	/// A fresh timed game: what is left of the last game goes, the level GUIHandler.LevelIndexStatus
+	/// is built again without its tutorial, the full time is on, no ball is hit yet, and play starts.
+	/// </summary>
 	public void ResetTimeModeGamePlay()
 	{
+		tearDown();
+		EventManager.GameReplayTrigger();
+		_sGUIHandler.replayagain();
+		_IsTutorialEnabled = false;
+		_TimeModeController._BallsHit = 0;
+		_TimeModeController.SetTimeLeft(_TimeModeController.TotalTimeAvailable);
+		StartCoroutine(startTimedPlay());
 	}
 
 	public void addedTimeResetTimeMode(float timeToAdd)
 	{
+	}
+
+	/// <summary>
+	/// The game starts a frame later, once the new level objects have started and take the event.
+	/// </summary>
+	IEnumerator startTimedPlay()
+	{
+		yield return null;
+		UpdaatingGameStates(eGameStates.GameStart);
 	}
 
 	/// <summary>

@@ -37,4 +37,34 @@ public class TimeBasedChallengeManager : MonoBehaviour
 	/// Seconds added by the four buy-more-time packs of the game-over screen.
 	/// </summary>
 	public float[] TimeTobeAddedValues;
+
+	/// <summary>
+	/// Balls the bat has hit in this timed game.
+	/// </summary>
+	public int _BallsHit;
+
+	private float mfTimeLeft;
+
+	/// <summary>
+	/// The game has this many seconds left to play.
+	/// </summary>
+	public void SetTimeLeft(float seconds)
+	{
+		mfTimeLeft = seconds;
+	}
+
+	/// <summary>
+	/// One step of timed play: the time left goes down by the step, the HUD shows it in whole
+	/// seconds with the balls hit and the score, and the bar the fraction of TotalTimeAvailable
+	/// left.
+	/// </summary>
+	public void CountTime()
+	{
+		GameManager lGame = GameManager.instance;
+		mfTimeLeft = Mathf.Max(0f, mfTimeLeft - Time.deltaTime);
+		_timeText.text = "" + Mathf.CeilToInt(mfTimeLeft);
+		_BallsCountText.text = "" + _BallsHit;
+		_ScoreText.text = "" + lGame.scoreStatus;
+		_ProgressBarScript.SetProgress(mfTimeLeft / TotalTimeAvailable);
+	}
 }
