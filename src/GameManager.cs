@@ -208,6 +208,13 @@ public class GameManager : MonoBehaviour
 			EventManager.GameQuitTrigger();
 			break;
 		case eGameStates.GameTimeOver:
+			// Timed play stops: the bowler and the batsman play their losing clip.
+			if(_GAMEMODE == GAMEMODE.TIMEBASED)
+			{
+				mbPlaying = false;
+				_sBowlerController.GameOverAnimation(0);
+				mBatsman.GameOverAnimation(0);
+			}
 			EventManager.GameOverTrigger();
 			break;
 		case eGameStates.GameRoundOff:
@@ -277,9 +284,7 @@ public class GameManager : MonoBehaviour
 			_LevelHudHandler._BallCountMesh = lStreetHud._BallCountMesh;
 			_LevelHudHandler._ScoreMesh = lStreetHud._ScoreMesh;
 		}
-		sLevelHandler = (Instantiate(pDetails._LevelPrefab) as GameObject).GetComponent<LevelsHandler>();
-		sLevelHandler._CurrentLevelDetails = pDetails;
-		sLevelHandler.LevelIndexStatus = _sGUIHandler.LevelIndexStatus;
+		createLevelHandler();
 		_sBowlerController = (Instantiate(_BowlerPrefab) as GameObject).GetComponent<BowlerController>();
 		mBatsman = (Instantiate(_BatsmanPrefab) as GameObject).GetComponent<PlayerAnimControll>();
 		updateLevelHud();
@@ -581,8 +586,27 @@ public class GameManager : MonoBehaviour
 		StartCoroutine(startTimedPlay());
 	}
 
+	/// <summary>
+	/// The timed game that ran out goes on for timeToAdd seconds with its score and balls: the
+	/// bowler and the bonuses go on and the level's sets of collectables start again.
+	/// </summary>
 	public void addedTimeResetTimeMode(float timeToAdd)
 	{
+		_TimeModeController.SetTimeLeft(timeToAdd);
+		_sBowlerController.enabled = true;
+		_sBonusObjectsCreator.enabled = true;
+		createLevelHandler();
+		StartCoroutine(startTimedPlay());
+	}
+
+	/// <summary>
+	/// The level's prefab with its LevelsHandler, which brings the level's sets of collectables.
+	/// </summary>
+	void createLevelHandler()
+	{
+		sLevelHandler = (Instantiate(mLevelDetails._LevelPrefab) as GameObject).GetComponent<LevelsHandler>();
+		sLevelHandler._CurrentLevelDetails = mLevelDetails;
+		sLevelHandler.LevelIndexStatus = _sGUIHandler.LevelIndexStatus;
 	}
 
 	/// <summary>

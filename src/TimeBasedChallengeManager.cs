@@ -56,7 +56,7 @@ public class TimeBasedChallengeManager : MonoBehaviour
 	/// <summary>
 	/// One step of timed play: the time left goes down by the step, the HUD shows it in whole
 	/// seconds with the balls hit and the score, and the bar the fraction of TotalTimeAvailable
-	/// left.
+	/// left. When no time is left the game ends and the time game-over screen opens.
 	/// </summary>
 	public void CountTime()
 	{
@@ -66,5 +66,10 @@ public class TimeBasedChallengeManager : MonoBehaviour
 		_BallsCountText.text = "" + _BallsHit;
 		_ScoreText.text = "" + lGame.scoreStatus;
 		_ProgressBarScript.SetProgress(mfTimeLeft / TotalTimeAvailable);
+		if(mfTimeLeft <= 0f)
+		{
+			lGame.UpdaatingGameStates(eGameStates.GameTimeOver);
+			lGame._sGUIHandler._MainScreenManager.LoadScreen("TimeModeGameOverScreen");
+		}
 	}
 }

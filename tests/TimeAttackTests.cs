@@ -36,6 +36,13 @@ public class TimeAttackTests
 		EngineLoop.Run(2f);
 	}
 
+	static void TimeUp()
+	{
+		while(GameObject.Find("RetryButton") == null)
+			EngineLoop.Step();
+		EngineLoop.Run(0.4f);
+	}
+
 	static List<string> Screen()
 	{
 		return EngineLoop.ScreenText();
@@ -56,5 +63,45 @@ public class TimeAttackTests
 		Assert.Contains("BallText: 1", screen);
 		Assert.Contains("TimeText: 55", screen);
 		Assert.Equal(55f / 60f, GameObject.Find("TimeBar").transform.localScale.x, 1);
+	}
+
+	[Fact]
+	public void TimeUpOffersRetryMoreTimeAndTheMenu()
+	{
+		PlayIndia();
+		Bat();
+		TimeUp();
+		Assert.DoesNotContain("[PauseButton]", Screen());
+		Assert.Contains("ScoreText: 100", Screen());
+		EngineLoop.Run(5f);
+		Assert.Null(GameObject.Find("BallTest(Clone)"));
+
+		// A pack goes on with the score; the close item only closes the packs.
+		Tap("GetMoreTimeButton");
+		Tap("");
+		Assert.DoesNotContain("[firstPackButton]", Screen());
+		Tap("GetMoreTimeButton");
+		Tap("firstPackButton");
+		EngineLoop.Run(1f);
+		Assert.Contains("TimeText: 14", Screen());
+		Assert.Contains("TimeScoreText: 100", Screen());
+		Bat();
+		Assert.Contains("BallsHitText: 2", Screen());
+		Assert.Contains("TimeScoreText: 200", Screen());
+		TimeUp();
+
+		Tap("RetryButton");
+		EngineLoop.Run(1f);
+		Assert.Contains("TimeText: 59", Screen());
+		Assert.Contains("TimeScoreText: 0", Screen());
+		Assert.Contains("BallsHitText: 0", Screen());
+		TimeUp();
+
+		Tap("MenuButton");
+		Assert.Contains("[PlayButton]", Screen());
+		Tap("TimeAttackButton");
+		Tap("BackButton");
+		Assert.Contains("[PlayButton]", Screen());
+		Assert.DoesNotContain("[IndiaButton]", Screen());
 	}
 }
