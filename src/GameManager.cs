@@ -189,6 +189,12 @@ public class GameManager : MonoBehaviour
 			EventManager.GameResumeTrigger();
 			break;
 		case eGameStates.GameReplay:
+			if(_GAMEMODE == GAMEMODE.TIMEBASED)
+			{
+				ResetTimeModeGamePlay();
+				_sGUIHandler._MainScreenManager.LoadScreen("TimeAttackHUDScreen");
+				break;
+			}
 			tearDown();
 			EventManager.GameReplayTrigger();
 			showLevelLoading("LevelLoadingScreenReplay");

@@ -104,4 +104,25 @@ public class TimeAttackTests
 		Assert.Contains("[PlayButton]", Screen());
 		Assert.DoesNotContain("[IndiaButton]", Screen());
 	}
+
+	[Fact]
+	public void PauseHoldsTheClockRestartIsAFreshTimedGameQuitLeaves()
+	{
+		PlayIndia();
+		Bat();
+		Tap("PauseButton");
+		List<string> screen = Screen();
+		EngineLoop.Run(3f);
+		Assert.Contains(screen.Find(delegate(string s) { return s.StartsWith("TimeText"); }), Screen());
+		Tap("RestartButton");
+		EngineLoop.Run(1f);
+		Assert.Contains("TimeText: 59", Screen());
+		Assert.Contains("TimeScoreText: 0", Screen());
+		Assert.DoesNotContain("[ReplayLevel]", Screen());
+		Tap("PauseButton");
+		Tap("QuitButton");
+		EngineLoop.Run(2f);
+		Assert.Contains("[PlayButton]", Screen());
+		Assert.Null(GameObject.Find("TimeText"));
+	}
 }
