@@ -189,6 +189,12 @@ public class GameManager : MonoBehaviour
 			EventManager.GameResumeTrigger();
 			break;
 		case eGameStates.GameReplay:
+			if(_GAMEMODE == GAMEMODE.TIMEBASED)
+			{
+				ResetTimeModeGamePlay();
+				_sGUIHandler._MainScreenManager.LoadScreen("TimeAttackHUDScreen");
+				break;
+			}
 			tearDown();
 			EventManager.GameReplayTrigger();
 			showLevelLoading("LevelLoadingScreenReplay");
@@ -208,6 +214,13 @@ public class GameManager : MonoBehaviour
 			EventManager.GameQuitTrigger();
 			break;
 		case eGameStates.GameTimeOver:
+			// Timed play stops: the bowler and the batsman play their losing clip.
+			if(_GAMEMODE == GAMEMODE.TIMEBASED)
+			{
+				mbPlaying = false;
+				_sBowlerController.GameOverAnimation(0);
+				mBatsman.GameOverAnimation(0);
+			}
 			EventManager.GameOverTrigger();
 			break;
 		case eGameStates.GameRoundOff:
@@ -277,9 +290,7 @@ public class GameManager : MonoBehaviour
 			_LevelHudHandler._BallCountMesh = lStreetHud._BallCountMesh;
 			_LevelHudHandler._ScoreMesh = lStreetHud._ScoreMesh;
 		}
-		sLevelHandler = (Instantiate(pDetails._LevelPrefab) as GameObject).GetComponent<LevelsHandler>();
-		sLevelHandler._CurrentLevelDetails = pDetails;
-		sLevelHandler.LevelIndexStatus = _sGUIHandler.LevelIndexStatus;
+		createLevelHandler();
 		_sBowlerController = (Instantiate(_BowlerPrefab) as GameObject).GetComponent<BowlerController>();
 		mBatsman = (Instantiate(_BatsmanPrefab) as GameObject).GetComponent<PlayerAnimControll>();
 		updateLevelHud();
@@ -353,6 +364,12 @@ public class GameManager : MonoBehaviour
 		takeHit(ref WindMillhitStatus, eHit.WindMill);
 		miHits[(int)eHit.AnyOrlando] = miHits[(int)eHit.Orlando1] + miHits[(int)eHit.Orlando2];
 		miHits[(int)eHit.Multiplier] = miScoreMultiplier;
+		// Timed play has no goals and no ball limit: it goes on until the time is up.
+		if(_GAMEMODE == GAMEMODE.TIMEBASED)
+		{
+			_TimeModeController.CountTime();
+			return;
+		}
 		updateProgress();
 		if(_ProgressionOfLevel >= 100)
 			BoolLevelAchievedChecked = false;
@@ -498,7 +515,7 @@ public class GameManager : MonoBehaviour
 	{
 		if(_LevelHudHandler._BallCountMesh != null)
 		{
-			_LevelHudHandler._BallCountMesh.text = "" + miBallsLeft;
+			_LevelHudHandler._BallCountMesh.text = "" + (_GAMEMODE == GAMEMODE.TIMEBASED ? _TimeModeController._BallsHit : miBallsLeft);
 			_LevelHudHandler._ScoreMesh.text = "" + scoreStatus;
 		}
 	}
@@ -512,6 +529,8 @@ public class GameManager : MonoBehaviour
 	{
 		if(!_bswipedBat)
 			return;
+		_TimeModeController._BallsHit++;
+		updateLevelHud();
 		Transform lBall = _sBowlerController._gBall.transform;
 		lBall.GetComponent<BallScriptTest>().HittedByBat();
 		if(sPowerUpController.ePowerUpType == POWERUPTYPE.SPLITTER)
@@ -558,12 +577,51 @@ public class GameManager : MonoBehaviour
 		PopUpScreenManager.LoadScreen("PowerUpTypeScreen");
 	}
 
+	/// <summary>
+	/// A fresh timed game: what is left of the last game goes, the level GUIHandler.LevelIndexStatus
+	/// is built again without its tutorial, the full time is on, no ball is hit yet, and play starts.
+	/// </summary>
 	public void ResetTimeModeGamePlay()
 	{
+		tearDown();
+		EventManager.GameReplayTrigger();
+		_sGUIHandler.replayagain();
+		_IsTutorialEnabled = false;
+		_TimeModeController._BallsHit = 0;
+		_TimeModeController.SetTimeLeft(_TimeModeController.TotalTimeAvailable);
+		StartCoroutine(startTimedPlay());
 	}
 
+	/// <summary>
+	/// The timed game that ran out goes on for timeToAdd seconds with its score and balls: the
+	/// bowler and the bonuses go on and the level's sets of collectables start again.
+	/// </summary>
 	public void addedTimeResetTimeMode(float timeToAdd)
 	{
+		_TimeModeController.SetTimeLeft(timeToAdd);
+		_sBowlerController.enabled = true;
+		_sBonusObjectsCreator.enabled = true;
+		createLevelHandler();
+		StartCoroutine(startTimedPlay());
+	}
+
+	/// <summary>
+	/// The level's prefab with its LevelsHandler, which brings the level's sets of collectables.
+	/// </summary>
+	void createLevelHandler()
+	{
+		sLevelHandler = (Instantiate(mLevelDetails._LevelPrefab) as GameObject).GetComponent<LevelsHandler>();
+		sLevelHandler._CurrentLevelDetails = mLevelDetails;
+		sLevelHandler.LevelIndexStatus = _sGUIHandler.LevelIndexStatus;
+	}
+
+	/// <summary>
+	/// The game starts a frame later, once the new level objects have started and take the event.
+	/// </summary>
+	IEnumerator startTimedPlay()
+	{
+		yield return null;
+		UpdaatingGameStates(eGameStates.GameStart);
 	}
 
 	/// <summary>
