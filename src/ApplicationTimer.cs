@@ -80,17 +80,15 @@ public static class ApplicationTimer
 	}
 
 	/// <summary>
-	/// The saved moment. With none saved (or an unreadable one) it saves now first.
+	/// The saved moment. With none saved it saves now first.
 	/// </summary>
 	private static System.DateTime SavedTime()
 	{
-		long ticks;
-		if(!long.TryParse(PlayerPrefs.GetString(SAVED_TIMER_KEY), out ticks) || ticks <= 0 || ticks > System.DateTime.MaxValue.Ticks)
+		if(PlayerPrefs.GetString(SAVED_TIMER_KEY) == string.Empty)
 		{
 			resetSavedTimer();
-			return Now();
 		}
-		return new System.DateTime(ticks);
+		return new System.DateTime(long.Parse(PlayerPrefs.GetString(SAVED_TIMER_KEY)));
 	}
 
 	/// <summary>

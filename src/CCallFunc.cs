@@ -15,8 +15,7 @@ public class CCallFunc : CAction
 	public override void runAction()
 	{
 		mbRunning = true;
-		if(mCallBack != null)
-			mCallBack();
+		mCallBack();
 		actionDone();
 	}
 }

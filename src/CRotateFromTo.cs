@@ -27,11 +27,7 @@ public class CRotateFromTo : CAction
 	{
 		mfElapsed = 0.0f;
 		mbRunning = true;
-		if(mTarget != null)
-			mTarget.transform.localEulerAngles = mvFrom;
-		// A duration of zero or less sets the end angles at once.
-		if(mfDuration <= 0.0f)
-			finish();
+		mTarget.transform.localEulerAngles = mvFrom;
 	}
 	
 	void Update()
@@ -44,7 +40,7 @@ public class CRotateFromTo : CAction
 		{
 			finish();
 		}
-		else if(mTarget != null)
+		else
 		{
 			mTarget.transform.localEulerAngles = Vector3.Lerp(mvFrom, mvTo, mfElapsed / mfDuration);
 		}
@@ -52,8 +48,7 @@ public class CRotateFromTo : CAction
 	
 	void finish()
 	{
-		if(mTarget != null)
-			mTarget.transform.localEulerAngles = mvTo;
+		mTarget.transform.localEulerAngles = mvTo;
 		actionDone();
 	}
 }

@@ -24,8 +24,7 @@ public class CSequence : CAction
 	
 	void runNext()
 	{
-		// Stops when this sequence or its object has been destroyed by an earlier action.
-		if(this == null || !mbRunning)
+		if(!mbRunning)
 			return;
 		
 		if(miNext >= mActions.Length)
@@ -36,11 +35,6 @@ public class CSequence : CAction
 		
 		CAction lAction = mActions[miNext];
 		miNext++;
-		if(lAction == null)
-		{
-			runNext();
-			return;
-		}
 		lAction._OnActionDone = runNext;
 		lAction.runAction();
 	}

@@ -56,6 +56,9 @@ public class GUIHandler : MonoBehaviour
 	/// </summary>
 	private ScreenManager mScreenManagerToDisable;
 
+	/// <summary>
+	/// The screen manager under the pop-up takes input again.
+	/// </summary>
 	public void EnableScreenManager()
 	{
 		mScreenManagerToDisable.EnableInput();
@@ -218,7 +221,7 @@ public class GUIHandler : MonoBehaviour
 	/// The levels, LevelIndex 1..90 at index LevelIndex - 1: pack n (index = country x 3 + pack,
 	/// 0..8) holds levels 10n + 1 .. 10n + 10. Progress is kept in PlayerPrefs: "Level<LevelIndex>Stars"
 	/// (0..3, the best stars earned), "Level<LevelIndex>BestScore" (the best score), both written
-	/// when a level ends, and each pack's lock state (ePackLockState as int) under its
+	/// when a level is won, and each pack's lock state (ePackLockState as int) under its
 	/// _PlayerPrefForStoring ("SAPack2" ..).
 	/// </summary>
 	public LevelsDetails[] _LevelsDetails;

@@ -112,7 +112,6 @@ public class GUIItemsManager : MonoBehaviour
 	
 	/// <summary>
 	/// Registers a collected item by name as the next tab; tabs are numbered from 0 in call order.
-	/// A name that is not a collected GUIItemButton is ignored.
 	/// </summary>
 	protected void setAsTabButton(string pItemName)
 	{
@@ -124,7 +123,6 @@ public class GUIItemsManager : MonoBehaviour
 				return;
 			}
 		}
-		Debug.Log("GUIItemsManager: no tab button " + pItemName + " on " + name);
 	}
 	
 	/// <summary>
@@ -132,8 +130,7 @@ public class GUIItemsManager : MonoBehaviour
 	/// </summary>
 	protected void setTabButtonActive(int pTabIndex, bool pbActive)
 	{
-		if(pTabIndex >= 0 && pTabIndex < mTabs.Count)
-			mTabs[pTabIndex].setSelected(pbActive);
+		mTabs[pTabIndex].setSelected(pbActive);
 	}
 	
 	/// <summary>

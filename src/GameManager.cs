@@ -231,6 +231,9 @@ public class GameManager : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// While paused: the pause screen exits and the game's screens take input again.
+	/// </summary>
 	void closePause()
 	{
 		if(mbPaused)

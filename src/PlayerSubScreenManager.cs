@@ -50,7 +50,7 @@ public class PlayerSubScreenManager : ScrollAndPaging {
 	}
 	
 	/// <summary>
-	/// An Available player is unlocked only if the coin total covers its price. Otherwise the tap
+	/// A locked player is unlocked only if the coin total covers its price. Otherwise the tap
 	/// does nothing. An Active player also ignores the tap.
 	/// </summary>
 	void PlayerButtonEvent(int index){

@@ -8,12 +8,12 @@ public class ProgrssbarScript : MonoBehaviour
 	public Transform _FillBar;
 
 	/// <summary>
-	/// Clamps the fraction to 0..1 and sets it as the bar's x scale.
+	/// Sets the fraction, 0..1, as the bar's x scale.
 	/// </summary>
 	public void SetProgress(float fraction)
 	{
 		Vector3 scale = _FillBar.localScale;
-		scale.x = Mathf.Clamp01(fraction);
+		scale.x = fraction;
 		_FillBar.localScale = scale;
 	}
 }

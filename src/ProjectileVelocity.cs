@@ -21,24 +21,13 @@ public static class ProjectileVelocity
 		{
 			height = rise;
 		}
-		if(height < 0.0f)
-		{
-			height = 0.0f;
-		}
 
 		float upSpeed = Mathf.Sqrt(2.0f * GRAVITY * height);
 		float flightTime = upSpeed / GRAVITY + Mathf.Sqrt(2.0f * (height - rise) / GRAVITY);
 
 		Vector3 across = new Vector3(targetPosition.x - start.x, 0.0f, targetPosition.z - start.z);
-		Vector3 launch = Vector3.up * upSpeed;
-		if(flightTime > 0.0f)
-		{
-			launch = across * (1.0f / flightTime) + Vector3.up * upSpeed;
-		}
-		if(launch.magnitude > 0.0f)
-		{
-			projectile.LookAt(start + launch);
-		}
+		Vector3 launch = across * (1.0f / flightTime) + Vector3.up * upSpeed;
+		projectile.LookAt(start + launch);
 		return launch.magnitude;
 	}
 }

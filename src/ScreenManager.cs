@@ -64,11 +64,6 @@ public class ScreenManager : MonoBehaviour
 	public void LoadScreen(string pScreenName)
 	{
 		GameObject lPrefab = Resources.Load(pScreenName) as GameObject;
-		if(lPrefab == null)
-		{
-			Debug.Log("ScreenManager: no screen prefab " + pScreenName);
-			return;
-		}
 		exitCurrentScreen();
 		
 		GameObject lScreen = Instantiate(lPrefab) as GameObject;

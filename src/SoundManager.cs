@@ -59,13 +59,9 @@ public class SoundManager : MonoBehaviour
 
 	private AudioClip FindClip(string clipName)
 	{
-		if(_Clips == null)
-		{
-			return null;
-		}
 		for(int i = 0; i < _Clips.Length; i++)
 		{
-			if(_Clips[i] != null && _Clips[i].name == clipName)
+			if(_Clips[i].name == clipName)
 			{
 				return _Clips[i];
 			}

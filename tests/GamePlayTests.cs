@@ -283,7 +283,14 @@ public class GamePlayTests
 
 	class Near : IEqualityComparer<Vector3>
 	{
-		public bool Equals(Vector3 a, Vector3 b) { return (a - b).magnitude < 1.5f; }
-		public int GetHashCode(Vector3 v) { return 0; }
+		public bool Equals(Vector3 a, Vector3 b)
+		{
+			return (a - b).magnitude < 1.5f;
+		}
+
+		public int GetHashCode(Vector3 v)
+		{
+			return 0;
+		}
 	}
 }
