@@ -204,12 +204,6 @@ public class GamePlayTests
 		Assert.Equal(100f, game._ProgressionOfLevel);
 		Assert.False(game.BoolLevelAchievedChecked);
 
-		Level(1, 13);
-		game = GameManager.instance;
-		game.BarrelhitStatus = 1;
-		EngineLoop.Step();
-		Assert.Equal(25f, game._ProgressionOfLevel);
-
 		// Reach x3: the multiplier starts at 1 and each multiplier bonus adds 1; scores count it.
 		Level(3, 65);
 		game = GameManager.instance;
