@@ -158,7 +158,7 @@ public class GUIHandler : MonoBehaviour
 	public void closeBonusScreenFromBonus()
 	{
 		mBonusScreenManager.closeScreenManager();
-		StartCoroutine(EnableInputAfter(mBonusScreenManager, GameManager.instance.PopUpScreenManager));
+		GameManager.instance.PopUpScreenManager.EnableInput();
 	}
 
 	/// <summary>
@@ -315,17 +315,7 @@ public class GUIHandler : MonoBehaviour
 	{
 		LevelSelectionScreen.SetActive(true);
 		PackSelectionScreen.SetActive(true);
-		StartCoroutine(EnableInputAfter(LevelLoadingScreen.transform.parent.GetComponent<ScreenManager>(), _MainScreenManager));
-	}
-
-	/// <summary>
-	/// The manager takes input once the closing one is gone, after the newest-takes-input rule ran.
-	/// </summary>
-	System.Collections.IEnumerator EnableInputAfter(ScreenManager closing, ScreenManager manager)
-	{
-		while(closing != null)
-			yield return null;
-		manager.EnableInput();
+		_MainScreenManager.EnableInput();
 	}
 
 	/// <summary>

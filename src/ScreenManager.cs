@@ -159,8 +159,9 @@ public class ScreenManager : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Leaves the handler's list; the newest remaining manager then takes input. While a scene is
-	/// torn down (another manager or the handler already gone) input is left alone.
+	/// Leaves the handler's list; the newest remaining manager then takes input, and the others keep
+	/// theirs as callers left it. While a scene is torn down (another manager or the handler already
+	/// gone) input is left alone.
 	/// </summary>
 	void OnDestroy()
 	{
@@ -177,6 +178,13 @@ public class ScreenManager : MonoBehaviour
 			if(sLiveManagers[i] == null)
 				return;
 		}
-		mHandler.SetActiveTheLastScreenManager();
+		for(int i = sLiveManagers.Count - 1; i >= 0; i--)
+		{
+			if(!string.IsNullOrEmpty(sLiveManagers[i]._ScreenManagerGroup))
+			{
+				sLiveManagers[i].EnableInput();
+				return;
+			}
+		}
 	}
 }
