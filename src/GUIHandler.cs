@@ -308,8 +308,7 @@ public class GUIHandler : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Level selection and the level list show again; the main screen manager takes input again
-	/// once the closing level-loading manager is gone (its removal gives input to the newest one).
+	/// Level selection and the level list show again, and the main screen manager takes input.
 	/// </summary>
 	public void EnableLevelSelectionScreen()
 	{
