@@ -25,6 +25,8 @@ public class Program
 		// The game's scripts and prefabs, as Unity loads them with the player.
 		System.Reflection.Assembly.Load("Game");
 		RegisterScenes();
+		// The player seeds its random numbers anew at each start.
+		UnityEngine.Random.seed = Environment.TickCount;
 		Application.LoadLevel("Splash");
 		EngineLoop.Step();
 		List<string> shown = EngineLoop.ScreenText();

@@ -323,7 +323,7 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Plays nothing; every clip an unmuted source plays is recorded in Played.</summary>
+	/// <summary>Plays nothing; every clip an unmuted source plays is recorded in Played and printed as "sound: NAME".</summary>
 	public sealed class AudioSource : Behaviour
 	{
 		/// <summary>The names of the clips played since Reset, in order.</summary>
@@ -363,7 +363,10 @@ namespace UnityEngine
 		void Record(AudioClip c)
 		{
 			if (!mute && c != null)
+			{
 				Played.Add(c.name);
+				Console.WriteLine("sound: " + c.name);
+			}
 		}
 
 		internal override void EngineEnable()
