@@ -42,9 +42,8 @@ public class AnimationCheck:MonoBehaviour
 			if(animation[_AnimationName].time<_AnimationTime)
 			{
 				
-				// Time moves a fixed amount per frame, not scaled by Time.deltaTime; at speed 2
-				// and multiplier 1 the clip moves 2 seconds each frame.
-				mIncreaseValueTemp+=_AnimationSpeed*mAnimationMultiplier;
+				// At speed 2 and multiplier 1 the clip moves 2 seconds each second.
+				mIncreaseValueTemp+=_AnimationSpeed*mAnimationMultiplier*Time.deltaTime;
 				animation[_AnimationName].time=mIncreaseValueTemp;
 			}
 			else
@@ -93,7 +92,7 @@ public class AnimationCheck:MonoBehaviour
 				if(animation[_AnimationName].time<_AnimationTime)
 				{
 					
-					mIncreaseValueTemp+=_AnimationSpeed*mAnimationMultiplier;
+					mIncreaseValueTemp+=_AnimationSpeed*mAnimationMultiplier*Time.deltaTime;
 					animation[_AnimationName].time=mIncreaseValueTemp;
 				}
 				else

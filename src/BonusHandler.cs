@@ -153,7 +153,7 @@ public class BonusHandler : MonoBehaviour
 			}
 			else if (lProxMinutes == MinMinutesToBonus)
 			{
-				if(lProxSeconds >  MinSecondsToBonus)
+				if(lProxSeconds >=  MinSecondsToBonus)
 				{
 					activateClaimBonus();
 				}
@@ -245,6 +245,12 @@ public class BonusHandler : MonoBehaviour
 			timerSeconds -= lProxSeconds;
 			timerMinutes -= lProxMinutes;
 			timerHours -= lProxHours;
+			// More minutes elapsed than the minimum's borrow an hour: 1:10:00 less 0:20:15 is 0:49:45.
+			if(timerMinutes < 0)
+			{
+				timerMinutes += 60;
+				timerHours -= 1;
+			}
 		}
 	}
 

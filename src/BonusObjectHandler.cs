@@ -190,8 +190,8 @@ public class BonusObjectHandler : ScoringObjectsUtiliser {
 				tParentTransform.localScale = mvTempPos;
 				tParentTransform.Rotate(Vector3.up, mSpeedToRotate * Time.deltaTime,Space.World);
 				
-				// Completion is judged on x only.
-				if(Mathf.Approximately(tParentTransform.localScale.x,mFinalScaleToReach.x))
+				// Completion is judged on all three axes.
+				if(tParentTransform.localScale == mFinalScaleToReach)
 				{
 					_objectsState = ObjectsState._scoringState;
 				}

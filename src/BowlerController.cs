@@ -38,6 +38,7 @@ public class BowlerController : MonoBehaviour {
 	public Texture SABowlerTexture;
 
 	private bool goingBackCalled;
+	private bool mbEnabledBeforePause;
 	private GameManager sGameManager;
 
 	private float BowlerYPosinSA = -0.8f;
@@ -335,6 +336,7 @@ public class BowlerController : MonoBehaviour {
 			animation.CrossFade("Loosing");
 			
 			mStrCurrentAnimation = "Loosing";
+			mfAnimSpeed = 1f;
 		}
 		else if(miAnimationIndex == 1)
 		{
@@ -343,6 +345,7 @@ public class BowlerController : MonoBehaviour {
 			animation.CrossFade("Winning");
 
 			mStrCurrentAnimation = "Winning";
+			mfAnimSpeed = 1f;
 		}
 
 		// Disabling stops FixedUpdate, so the state machine freezes on this clip. Indexes other
@@ -399,6 +402,8 @@ public class BowlerController : MonoBehaviour {
 			this.animation[mStrCurrentAnimation].speed = 0;
 		}
 
+		// Resume gives this back, so a bowler that game over stopped stays stopped.
+		mbEnabledBeforePause = enabled;
 		enabled = false;
 	}
 
@@ -409,7 +414,7 @@ public class BowlerController : MonoBehaviour {
 			animation[mStrCurrentAnimation].speed = mfAnimSpeed;
 		}
 
-		enabled = true;
+		enabled = mbEnabledBeforePause;
 	}
 
 	/// <summary>

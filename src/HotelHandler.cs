@@ -62,6 +62,11 @@ public class HotelHandler : SAScoringObjects
 		_objectsState=ScoringObjectsUtiliser.ObjectsState._scoringState;
 	}
 	
+	void OnDestroy()
+	{
+		EventManager.GameStart-=gameplayevent;
+	}
+	
 	void FixedUpdate()
 	{
 		if(_eHOTELELEMENTTYPE==HOTELELEMENTTYPE.DOOR)
@@ -302,6 +307,9 @@ public class HotelHandler : SAScoringObjects
 		// The counter lives on the street handler and is shared by every Cloud 9 board. Reaching
 		// Cloud9Total spawns both bonuses and resets it to 0.
 		_sSAStreetHandler.Cloud9CountStatus++;
+		// The text scales with the chain count, e.g. with scoreToBeAdded 100 the first two hits
+		// show 100 and 200.
+		_sBonusObjectCreator.createScoreText(scoreToBeAdded*_sSAStreetHandler.Cloud9CountStatus,mytransform.position,Color.white);
 		if(_sSAStreetHandler.Cloud9CountStatus==_sSAStreetHandler.Cloud9Total)
 		{
 			_sSAStreetHandler.Cloud9CountStatus=0;
@@ -309,9 +317,6 @@ public class HotelHandler : SAScoringObjects
 			_sBonusObjectCreator.createObject(mVGenerationPointForCloud9Bonus1,mVGenerationPointForCloud9Bonus1,mVRotationforCloud9Bonus1,BONUSAMOUNTTYPE._10000score,0.0f);
 			_sBonusObjectCreator.createObject(mVGenerationPointForCloud9Bonus2,mVGenerationPointForCloud9Bonus2,mVRotationforCloud9Bonus2,BONUSAMOUNTTYPE._Add5Balls,0.0f);
 		}
-		// The text scales with the chain count, e.g. with scoreToBeAdded 100 the first two hits
-		// show 100 and 200.
-		_sBonusObjectCreator.createScoreText(scoreToBeAdded*_sSAStreetHandler.Cloud9CountStatus,mytransform.position,Color.white);
 	}
 	
 	[System.Serializable]

@@ -182,7 +182,7 @@ public class LevelsHandler : MonoBehaviour {
 		msetIndexSecondary ++;
 		if((msetIndexSecondary) == Secondary_Dynamic_Collectables.Set_Of_Collectables.Count)
 			msetIndexSecondary = 0;
-		mPrevSetIndex2 = 0;
+		mPresentSetCollectedIndex2 = 0;
 	}
 	
 	/// <summary>
@@ -220,6 +220,7 @@ public class LevelsHandler : MonoBehaviour {
 	/// </summary>
 	void Replay()
 	{
+		EventManager.GameStart -= GamePlayEvent;
 		EventManager.Pause -= Pause;
 		EventManager.Resume -= Resume;
 		EventManager.Replay -= Replay;

@@ -128,6 +128,11 @@ public class MillFanHandler : SAScoringObjects
 		mytransform.Rotate(mytransform.right,multiplier*_fSpeedToRotate*Time.deltaTime,Space.Self);
 	}
 	
+	void OnDestroy()
+	{
+		EventManager.GameStart-=gameplayevent;
+	}
+	
 	IEnumerator destorObject()
 	{
 		yield return new WaitForSeconds(1.5f);
@@ -150,6 +155,9 @@ public class MillFanHandler : SAScoringObjects
 	
 	void checkMillFanCounter()
 	{
+		// A blade already flying off has been counted.
+		if(_objectsState==ObjectsState._destroyingstate)
+			return;
 		_sSAStreetHandler.MillFanCountStatus++;
 		// The chain bonus fires when the shared count equals MillFanTotal exactly.
 		if(_sSAStreetHandler.MillFanCountStatus==_sSAStreetHandler.MillFanTotal)

@@ -233,11 +233,13 @@ public class PlayerAnimControll : MonoBehaviour {
 			animation["Loosing"].speed = 1;
 			animation.CrossFade("Loosing");
 			mStrCurrentAnimation = "Loosing";
+			mfAnimSpeed = 1;
 		}else if(miAnimationIndex == 1)
 		{
 			animation["Winning"].speed = 1;
 			animation.CrossFade("Winning");
 			mStrCurrentAnimation = "Winning";
+			mfAnimSpeed = 1;
 		}
 	}
 

@@ -345,6 +345,7 @@ public class PlayerManager : MonoBehaviour
                 {
                     data.eStatusType = eStatus.Active;
                     BatTexture = data.BatTexture;
+                    BatScorePercentage = data.ScorePercentage;
 
                     _CurBatIndex = mnTempBatCount;
                 }

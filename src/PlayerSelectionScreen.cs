@@ -42,14 +42,14 @@ public class PlayerSelectionScreen : GUIItemsManager
 		{
 			curIndex = sPlayerManager._CurPlayerIndex;
 			changePlayerParameters();
+			CheckButtonPlayer(curIndex);
 		}
 		if(transform.name == "BatsSelectionSubScreen(Clone)")
 		{
 			curIndex = sPlayerManager._CurBatIndex;
 			changeBatParameters();
+			ChekButtonBat(curIndex);
 		}
-		CheckButtonPlayer(0);
-		ChekButtonBat(0);
 	}
 	
 	public override void OnSelectedEvent (GUIItem item)

@@ -469,6 +469,7 @@ public class ShipHandler : SAScoringObjects
 					{
 						_objectsState = ObjectsState._scoringState;
 						_sSAStreetHandler.checkShipBoxIndex();
+						_sBonusObjectCreator.createScoreText(scoreToBeAdded,PointCollided,Color.white);
 					}
 					break;
 				case SHIPELEMENTTYPE.ROTATORBOX2:

@@ -79,6 +79,8 @@ public class SplitMeshIntoTriangles : MonoBehaviour
 
     void OnMouseDown()
     {
-        StartCoroutine(SplitMesh());
+        // A hidden original has already been split.
+        if (GetComponent<MeshRenderer>().enabled)
+            StartCoroutine(SplitMesh());
     }
 }

@@ -87,12 +87,12 @@ public class TargetManHandler:WiScoringObjects {
 				if (counter % 2 == 0) {						
 						for (int i = 0; i < 3; i++) {
 								Quaternion prefabrot = mytransform.GetChild (i).transform.rotation;
-								Instantiate (_gTargetManObj, new Vector3 (mytransform.GetChild (i).localPosition.x, -4.5f, mytransform.GetChild (i).localPosition.z), prefabrot);
+								Instantiate (_gTargetManObj, new Vector3 (mytransform.GetChild (i).position.x, -4.5f, mytransform.GetChild (i).position.z), prefabrot);
 						}
 				}else {
 						for (int i = 3; i < 6; i++) {
 								Quaternion prefabrot = mytransform.GetChild (i).transform.rotation;
-								Instantiate (_gTargetManObj, new Vector3 (mytransform.GetChild (i).localPosition.x, -4.5f, mytransform.GetChild (i).localPosition.z), prefabrot);
+								Instantiate (_gTargetManObj, new Vector3 (mytransform.GetChild (i).position.x, -4.5f, mytransform.GetChild (i).position.z), prefabrot);
 						}
 				}
 				counter++;

@@ -49,7 +49,7 @@ public class TargetManSAHandler : SAScoringObjects {
 						, myTransform.position.y,
 						Mathf.MoveTowards (myTransform.position.z, wavepoints [0].position.z, _fSpeedToMove * Time.deltaTime));
 					myTransform.position = mvTempPos;
-					if (myTransform.position.x == wavepoints [0].position.x) {
+					if (Mathf.Approximately (myTransform.position.x, wavepoints [0].position.x)) {
 						if (myTransform.position.z == wavepoints [0].position.z) {
 							StartCoroutine(changeState(0.5f,1));
 						}
@@ -60,7 +60,7 @@ public class TargetManSAHandler : SAScoringObjects {
 					               LinearRelationValue (_vInitilaPos.x, _vInitilaPos.z, wavepoints [1].position.x, wavepoints [1].position.z, myTransform.position.x));
 					myTransform.position = mvTempPos;
 					if (myTransform.position.x == wavepoints [1].position.x) {
-						if (myTransform.position.z == wavepoints [1].position.z) {
+						if (Mathf.Approximately (myTransform.position.z, wavepoints [1].position.z)) {
 							StartCoroutine(changeState(0.5f,2));
 						}
 					}
@@ -70,7 +70,7 @@ public class TargetManSAHandler : SAScoringObjects {
 						, myTransform.position.y,
 						Mathf.MoveTowards (myTransform.position.z, wavepoints [2].position.z, _fSpeedToMove * Time.deltaTime));
 					myTransform.position = mvTempPos;
-					if (myTransform.position.x == wavepoints [2].position.x) {
+					if (Mathf.Approximately (myTransform.position.x, wavepoints [2].position.x)) {
 						if (myTransform.position.z == wavepoints [2].position.z) {
 							StartCoroutine(changeState(0.5f,3));
 						}
@@ -82,7 +82,7 @@ public class TargetManSAHandler : SAScoringObjects {
 					               LinearRelationValue (_vInitilaPos.x, _vInitilaPos.z, wavepoints [3].position.x, wavepoints [3].position.z, myTransform.position.x));
 					myTransform.position = mvTempPos;
 					if (myTransform.position.x == wavepoints [3].position.x) {
-						if (myTransform.position.z == wavepoints [3].position.z) {
+						if (Mathf.Approximately (myTransform.position.z, wavepoints [3].position.z)) {
 							StartCoroutine(changeState(0.5f, 4));
 						}
 					}
@@ -126,6 +126,9 @@ public class TargetManSAHandler : SAScoringObjects {
 	/// </summary>
 	IEnumerator changeState(float delayTime, int index){
 		yield return new WaitForSeconds(delayTime);
+		// A hit, or an earlier call, has already taken the figure out of the walk.
+		if (_objectsState != ObjectsState._scoringState)
+			yield break;
 		switch(index){
 		case 1:
 			_eTARTGETSTATUS = TARTGETSTATUS.WAVEPOINT2;

@@ -170,6 +170,7 @@ public class TrayMenu : MonoBehaviour
 			mvecMouseCurrentPosition = _sInputHandler.touchPositions();
 						
 			mThrowDirection = mvecMouseCurrentPosition - mvecMousePreviousPosition;
+			mThrowDirection *= _Sensitivity;
 				
 			// The spin is only refreshed on frames with movement, so holding still before lifting
 			// keeps the last spin. Example: dx = 10 px and rotationSpeed 0.1 give restRotation.y =
@@ -193,7 +194,6 @@ public class TrayMenu : MonoBehaviour
 			
 			transform.localEulerAngles =  mrotCurrentInitialRotation + mrotAddedRotation;
 			
-			mThrowDirection *= _Sensitivity;
 			mvecMousePreviousPosition = mvecMouseCurrentPosition;
 		}
 		else if(restRotation.magnitude >= 0.3f)

@@ -196,6 +196,8 @@ public class VanHandler:WiScoringObjects {
 
 
 		void	vanResetEvent(){
+				// A light still active still blinks, so only a hidden one starts blinking again.
+				bool lbIsBlinking = mytransform != null && gameObject.activeSelf;
 				// A destroyed light still on the event compares equal to null here, so it is
 				// skipped.
 				if (mytransform != null) {
@@ -212,7 +214,8 @@ public class VanHandler:WiScoringObjects {
 						gameObject.SetActive (true);
 						_ncountIndex = 0;
 				}
-				StartCoroutine (changematerial (_fdelayTime));
+				if (!lbIsBlinking)
+						StartCoroutine (changematerial (_fdelayTime));
 		}
 
 }

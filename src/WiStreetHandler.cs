@@ -63,7 +63,7 @@ public class WiStreetHandler:MonoBehaviour {
 		}
 
 		void OnGameStartEvent(){
-				_sBonusObjectCreator.createBallonDummy (UnityEngine.Random.Range (0, 1));
+				_sBonusObjectCreator.createBallonDummy (UnityEngine.Random.Range (0f, 1f));
 				_sBonusObjectCreator.createCarDummy (2.0f);
 		}
 

@@ -117,6 +117,12 @@ public class BonusTests
 		// Borrowed minute: 1:00:00 less 0:20:15 is 0:39:45.
 		StartAfter(prefs, 20 * 60 + 15);
 		Assert.NotNull(Line("TimerCount: 00:39:4"));
+		// More minutes elapsed than the minimum's borrow an hour: 1:10:00 less 0:20:15 is 0:49:45.
+		BonusHandler bonus = GameObject.Find("MainScreen(Clone)").GetComponent<BonusHandler>();
+		bonus.MinMinutesToBonus = 10;
+		bonus.checkBonusState();
+		EngineLoop.Run(0.1f);
+		Assert.NotNull(Line("TimerCount: 00:49:4"));
 		// Past the minimum of one hour.
 		StartAfter(prefs, 3600 + 5 * 60);
 		Assert.Null(Line("[TimerBG]"));

@@ -275,6 +275,43 @@ public class GamePlayTests
 		Assert.Null(GameObject.Find("TutorialArrow(Clone)"));
 	}
 
+	/// <summary>
+	/// Two secondary sets of one object each, which the level brings as its main sets come.
+	/// </summary>
+	[Fact]
+	public void LevelBonusesGrowToTheirShapeAndSecondarySetsComeInTurn()
+	{
+		Level(1, 1);
+		GameManager.instance._sBonusObjectsCreator._gscoringGameObject.transform.localScale = new Vector3(1, 2, 2);
+		LevelsHandler levels = GameManager.instance.sLevelHandler;
+		levels.Secondary_Dynamic_Collectables.Set_Of_Collectables.Clear();
+		for(int i = 0; i < 2; i++)
+		{
+			COLLECTABLE_PROPS prop = new COLLECTABLE_PROPS();
+			prop.eBonusValue = new List<BONUSAMOUNTTYPE>(new BONUSAMOUNTTYPE[] { BONUSAMOUNTTYPE._5000score });
+			prop._GeneratingPoint = new List<Transform>(new Transform[] { levels.transform.Find("P4") });
+			SET_OF_COLLECTABLES set = new SET_OF_COLLECTABLES();
+			set._InitialDelay = 0.1f;
+			set._LifeTimeOfCollectable = 50;
+			set._SecondaryBonusAnimType = eSecondaryBonusAnimType.FloatingUpDown;
+			set.Collectable_Props = new List<COLLECTABLE_PROPS>(new COLLECTABLE_PROPS[] { prop });
+			levels.Secondary_Dynamic_Collectables.Set_Of_Collectables.Add(set);
+		}
+		levels.GamePlayEvent();
+		EngineLoop.Run(3f);
+		int secondary = 0;
+		for(GameObject g = GameObject.Find("ScoringObject(Clone)"); g != null; g = GameObject.Find("ScoringObject(Clone)"))
+		{
+			g.name = "Counted";
+			if(g.transform.GetChild(0).GetComponent<BonusObjectHandler>()._eObjType == ObjType.SecondBonusObjects)
+				secondary++;
+			else
+				Assert.Equal(new Vector3(1, 2, 2), g.transform.localScale);
+		}
+		// Each set ends once its object is out, so the first comes again after the second.
+		Assert.Equal(3, secondary);
+	}
+
 	class Near : IEqualityComparer<Vector3>
 	{
 		public bool Equals(Vector3 a, Vector3 b)

@@ -42,5 +42,6 @@ public class PlayerManagerTests
 		Assert.Equal(eStatus.Purchased, players.BatType[0].eStatusType);
 		Assert.Equal(eStatus.locked, players.BatType[4].eStatusType);
 		Assert.Equal(2, players._CurBatIndex);
+		Assert.Equal(10, players.BatScorePercentage);
 	}
 }

@@ -155,8 +155,14 @@ public class ShopTests
 		Tap("BuyBatButton");
 		Assert.True(Shows("CoinText: 0"));
 		Assert.Equal(eStatus.Purchased, GameManager.instance.scrPlayerManager.BatType[1].eStatusType);
+		Tap("BuyBatButton");
 		Tap("BackFromBat");
 		EngineLoop.Run(1.5f);
 		Assert.False(Shows("PropText: Power"));
+
+		// Reopened, the screen's button is the shown player's own, whatever the first bat's.
+		Tap("Bip001");
+		EngineLoop.Run(0.6f);
+		Assert.Equal("ActiveButton", Texture("BuyPlayerButton"));
 	}
 }

@@ -79,7 +79,8 @@ public class StreetTests
 		Assert.Equal(100, mGame.scoreStatus);
 		Assert.Contains("Pop(Clone): 100", EngineLoop.ScreenText());
 		Assert.Contains("April 1-Cricket sfx- west indies -ball hit on tent", AudioSource.Played);
-		Assert.True(s.transform.Find("HotelAnimator").animation["HotelShake"].time > 0);
+		// The shake runs in seconds: a few steps after the hit it is well within its one-second clip.
+		Assert.InRange(s.transform.Find("HotelAnimator").animation["HotelShake"].time, 0.05f, 0.5f);
 		Throw(Bat, new Vector3(5, 0.75f, 15.5f));
 		Assert.Equal(1, mGame.BarrelhitStatus);
 		Assert.Equal(1, s.GetComponent<SAStreetHandler>().CylinderCountStatus);
@@ -138,6 +139,18 @@ public class StreetTests
 	}
 
 	[Fact]
+	public void SAManTargetWalksOnFromAWaypointOffTheAxesAndScoresWhenHit()
+	{
+		GameObject s = Street("SAStreet");
+		s.transform.Find("HotelAnimator/hotel/HotelWavePoint1").position = new Vector3(-7.9f, 0, 19.2f);
+		EngineLoop.Run(3f);
+		Transform man = GameObject.Find("SAManTarget(Clone)").transform;
+		Assert.True(man.position.x < -8.5f);
+		Throw(man.position + new Vector3(0, 1, -2), man.position + Vector3.up);
+		Assert.Contains("Pop(Clone): 100", EngineLoop.ScreenText());
+	}
+
+	[Fact]
 	public void WIVanLightAndBalloonHitsScore()
 	{
 		GameObject s = Street("WIStreet");
@@ -187,15 +200,17 @@ public class StreetTests
 	[Fact]
 	public void WIManTargetsPayMoreInTurnThenANewGroupRises()
 	{
-		Street("WIStreet");
+		Transform spawner = Street("WIStreet").transform.Find("ManTargets");
 		EngineLoop.Run(2.5f);
+		// Off the origin, the next group rises under the spots' places in the world.
+		spawner.position = new Vector3(0, 0, 1);
 		for (int i = 1; i <= 3; i++)
 		{
 			Throw(Bat, new Vector3(3 * i - 6, 1, 34));
 			Assert.Contains("Pop(Clone): " + i * 100, EngineLoop.ScreenText());
 		}
 		EngineLoop.Run(2.5f);
-		Assert.Equal(36, GameObject.Find("WIManTarget(Clone)").transform.position.z);
+		Assert.Equal(37, GameObject.Find("WIManTarget(Clone)").transform.position.z);
 		Assert.Contains("April 1-Cricket sfx-west indies & south africa-board men hit", AudioSource.Played);
 	}
 }
