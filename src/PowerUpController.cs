@@ -38,7 +38,7 @@ public class PowerUpController : MonoBehaviour
 
     /// <summary>
     /// Every scoring object within mBomberRadius is notified. The SphereCast only refreshes hit and
-    /// never filters which targets are told.
+    /// never filters which targets are told; one that it misses is told its own position.
     /// </summary>
     public void BOMBPOWERHITTED(Transform ball)
     {
@@ -55,6 +55,8 @@ public class PowerUpController : MonoBehaviour
                             && hit.transform == neighbourObject.transform)
                 {
                 }
+                else
+                    hit.point = neighbourObject.transform.position;
                 sScoringObjectsUtiliser.CollidedThis(ball, hit.point, POWERUPTYPE.BOMB);
 
 
