@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Sound and the native bridge (issue 3).
+/// Sound and the native bridge.
 /// </summary>
 public class ServicesTests
 {

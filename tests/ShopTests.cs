@@ -3,8 +3,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The shop's jobs (issue 9). Job 2's test, a coin pack bought through the store stand-in, is
-/// ServicesTests.ACoinPackIsPaidOnlyWhenTheTestSaysSo.
+/// The shop: its screens, bats and characters, and the shop player. A coin pack bought through the
+/// store stand-in is tested in ServicesTests.ACoinPackIsPaidOnlyWhenTheTestSaysSo.
 /// </summary>
 public class ShopTests
 {
