@@ -229,8 +229,8 @@ public class BonusObjectHandler : ScoringObjectsUtiliser {
 					// MovingUp and MovingDown run the same code, and the direction comes only from
 					// where _targetPos.y lies. Reaching it removes the object without counting a
 					// hit.
-					float Temp_Target_Pos_y3 = Mathf.MoveTowards( mytransform.position.y, _targetPos.y,_SpeedToAnimateForSecondaryObjects * Time.deltaTime);
-					Temp_Target_Pos.Set(mytransform.position.x, Temp_Target_Pos_y3,mytransform.position.z);
+					float Temp_Target_Pos_yUp = Mathf.MoveTowards( mytransform.position.y, _targetPos.y,_SpeedToAnimateForSecondaryObjects * Time.deltaTime);
+					Temp_Target_Pos.Set(mytransform.position.x, Temp_Target_Pos_yUp,mytransform.position.z);
 					mytransform.position = Temp_Target_Pos;
 						if( Mathf.Approximately(mytransform.position.y ,_targetPos.y) )
 					{

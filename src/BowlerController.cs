@@ -121,7 +121,7 @@ public class BowlerController : MonoBehaviour {
 		{
 			// The factor depends on this frame's deltaTime: 0.02 gives 2.6. The speeds are
 			// multiplied, so each further call compounds them.
-			float lfTime = 130.0f * Time.deltaTime;
+			float lfSpeedFactor = 130.0f * Time.deltaTime;
 			
 			mfThrowingTime = 1.503f;
 			mfRunningBackTime = 3.32f;
@@ -129,9 +129,9 @@ public class BowlerController : MonoBehaviour {
 			mfRunningBackStarted = 0.7f;
 			
 			_WaitingEventTimeAfterGoingBack = 3.6f;
-			mfIdleAnimSpeed *= lfTime;
-			mfThrowingAnimSpeed *= lfTime;
-			mfGoingBackAnimSpeed *= lfTime;
+			mfIdleAnimSpeed *= lfSpeedFactor;
+			mfThrowingAnimSpeed *= lfSpeedFactor;
+			mfGoingBackAnimSpeed *= lfSpeedFactor;
 		}
 	}
 	

@@ -8,18 +8,18 @@ public class HandleParticles : MonoBehaviour
     /// Only the first 300 live particles are read and moved. Any beyond that are left where they
     /// are.
     /// </summary>
-    ParticleSystem.Particle[] gos = new ParticleSystem.Particle[300];
+    ParticleSystem.Particle[] mParticles = new ParticleSystem.Particle[300];
 
-    Transform mtParent;
+    Transform mtTransform;
     Vector3 mv3Pos;
 
     // Use this for initialization
     void Start ()
     {
         particleSystem = GetComponent<ParticleSystem>();
-        mtParent = this.transform;
+        mtTransform = this.transform;
         // The target is fixed here, so moving the emitter later does not move the pull point.
-        mv3Pos = mtParent.transform.position;
+        mv3Pos = mtTransform.transform.position;
     }
 	
 	// Update is called once per frame
@@ -28,24 +28,24 @@ public class HandleParticles : MonoBehaviour
         int a = 0;
         int count = 0;
 
-        count = particleSystem.GetParticles(gos);
+        count = particleSystem.GetParticles(mParticles);
 
         while (a < count)
         {
-            float x = gos[a].position.x;
-            float y = gos[a].position.y;
-            float z = gos[a].position.z;
+            float x = mParticles[a].position.x;
+            float y = mParticles[a].position.y;
+            float z = mParticles[a].position.z;
 
             // Each axis moves at most one unit per second.
             x = Mathf.MoveTowards(x, mv3Pos.x, Time.deltaTime);
             y = Mathf.MoveTowards(y, mv3Pos.y, Time.deltaTime);
             z = Mathf.MoveTowards(z, mv3Pos.z, Time.deltaTime);
 
-            gos[a].position = new Vector3(x,y,z);
+            mParticles[a].position = new Vector3(x,y,z);
 
             a++;
         }
 
-        particleSystem.SetParticles(gos,count);
+        particleSystem.SetParticles(mParticles,count);
     }
 }

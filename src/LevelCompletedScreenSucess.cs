@@ -113,7 +113,7 @@ public class LevelCompletedScreenSucess : GUIItemsManager {
 	/// </summary>
 	void SendFlurry()
 	{
-		string failString = "Completed";
+		string completedString = "Completed";
 		string triggerState;
 		switch(_sGameManager._eCOUNTRY){
 		case COUNTRY.SA:
@@ -166,7 +166,7 @@ public class LevelCompletedScreenSucess : GUIItemsManager {
 		{
 			LevelName+="Pack3";
 		}
-		string totalTrigger = failString+"_"+triggerState+"_"+LevelName;
+		string totalTrigger = completedString+"_"+triggerState+"_"+LevelName;
 		ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.GoogleAnalyticsEvent,totalTrigger,null);
 	}
 }

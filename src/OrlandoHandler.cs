@@ -93,15 +93,15 @@ public class OrlandoHandler : WiScoringObjects {
             if (_curPowerUp == POWERUPTYPE.NOTHING)
             {
                 SoundManager.Instance.PlaySFX("April 2-sfx-cricket-south africa -ball hit & rotate side of sa");
-                // An index of 1 raises the first street counter, and any other value raises the
-                // second.
+                // An index of 1 raises the second street counter, and any other value raises the
+                // first.
                 if (_idoomindex == 1)
                 {
-                    _sWiStreetHandler.increaseOrlandoCount1();
+                    _sWiStreetHandler.increaseOrlandoCount2();
                 }
                 else
                 {
-                    _sWiStreetHandler.increaseOrlandoCount2();
+                    _sWiStreetHandler.increaseOrlandoCount1();
                 }
                 Instantiate(ParticalSustaining, PointCollided, Quaternion.identity);
             }
@@ -109,11 +109,11 @@ public class OrlandoHandler : WiScoringObjects {
 			{
 				if (_idoomindex == 1)
 				{
-					_sWiStreetHandler.increaseOrlandoCount1();
+					_sWiStreetHandler.increaseOrlandoCount2();
 				}
 				else
 				{
-					_sWiStreetHandler.increaseOrlandoCount2();
+					_sWiStreetHandler.increaseOrlandoCount1();
 				}
 			}
 			// This is outside the power-up checks, so any power-up value scores scoreToBeAdded.

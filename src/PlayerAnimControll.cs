@@ -86,14 +86,13 @@ public class PlayerAnimControll : MonoBehaviour {
 	{
 		if(sGameManager.DoBoostAnimations == true)
 		{
-			float temp = 100 + 10;
-			float temp2 = temp * Time.deltaTime;
-			mfStartingAnimSpeed = mfStartingAnimSpeed * temp2;
-			mfOnDriveAnimSpeed = mfOnDriveAnimSpeed * temp2;
-			mfStraightDriveAnimSpeed = mfStraightDriveAnimSpeed * temp2;
-			mfPullShotAnimSpeed = mfPullShotAnimSpeed * temp2;
-			mfBlendingToHittingGroundAnimSpeed = mfBlendingToHittingGroundAnimSpeed * temp2;
-			mfHeadUpToBat = mfHeadUpToBat * temp2;
+			float lfSpeedFactor = 110.0f * Time.deltaTime;
+			mfStartingAnimSpeed = mfStartingAnimSpeed * lfSpeedFactor;
+			mfOnDriveAnimSpeed = mfOnDriveAnimSpeed * lfSpeedFactor;
+			mfStraightDriveAnimSpeed = mfStraightDriveAnimSpeed * lfSpeedFactor;
+			mfPullShotAnimSpeed = mfPullShotAnimSpeed * lfSpeedFactor;
+			mfBlendingToHittingGroundAnimSpeed = mfBlendingToHittingGroundAnimSpeed * lfSpeedFactor;
+			mfHeadUpToBat = mfHeadUpToBat * lfSpeedFactor;
 		}
 	}
 

@@ -49,9 +49,9 @@ public class PowerUpController : MonoBehaviour
 
             if (sScoringObjectsUtiliser != null)
             {
-                Vector3 HitPoint = neighbourObject.transform.position - ball.position;
+                Vector3 lDirection = neighbourObject.transform.position - ball.position;
 
-                if (Physics.SphereCast(ball.position, mBomberRadius, HitPoint, out hit)
+                if (Physics.SphereCast(ball.position, mBomberRadius, lDirection, out hit)
                             && hit.transform == neighbourObject.transform)
                 {
                 }

@@ -85,7 +85,7 @@ public class WiStreetHandler:MonoBehaviour {
 				}
 		}
 
-		public void increaseOrlandoCount2(){
+		public void increaseOrlandoCount1(){
 				_sGameManager.Orlando1ChainhitStatus = 1;
 				// Clamped so the index stays within the three houses even when hits arrive before
 				// the timer resets the count.
@@ -105,7 +105,7 @@ public class WiStreetHandler:MonoBehaviour {
 				}
 		}
 
-		public void increaseOrlandoCount1(){
+		public void increaseOrlandoCount2(){
 				_sGameManager.Orlando2ChainhitStatus = 1;
 				if (orlando_count2 > 2) {
 						orlando_count2 = 2;
