@@ -17,11 +17,11 @@ public class ChangeTexture : MonoBehaviour
 		// The starting texture follows the disabled flag, which only setDisabled changes.
 		if(mbDisabled)
 		{
-			(gameObject.renderer.material as Material).mainTexture = _DisabledTexture;
+			gameObject.renderer.material.mainTexture = _DisabledTexture;
 		}
 		else
 		{
-			(gameObject.renderer.material as Material).mainTexture = _NormalTexture;
+			gameObject.renderer.material.mainTexture = _NormalTexture;
 		}
 	}	
 	
@@ -32,22 +32,22 @@ public class ChangeTexture : MonoBehaviour
 		{
 			if(pbSelected)
 			{
-				(gameObject.renderer.material as Material).mainTexture = _SelectedTexture;
+				gameObject.renderer.material.mainTexture = _SelectedTexture;
 			}
 			else
 			{
-				(gameObject.renderer.material as Material).mainTexture = _NormalTexture;
+				gameObject.renderer.material.mainTexture = _NormalTexture;
 			}
 		}
 		else
 		{
 			if(pbSelected)
 			{
-				(gameObject.renderer.material as Material).mainTexture = _DisabledSelectTexture;
+				gameObject.renderer.material.mainTexture = _DisabledSelectTexture;
 			}
 			else
 			{
-				(gameObject.renderer.material as Material).mainTexture = _DisabledTexture;
+				gameObject.renderer.material.mainTexture = _DisabledTexture;
 			}
 		}
 	}
@@ -58,11 +58,11 @@ public class ChangeTexture : MonoBehaviour
 		mbDisabled = pbDisabled;
 		if(mbDisabled)
 		{
-			(gameObject.renderer.material as Material).mainTexture = _DisabledTexture;
+			gameObject.renderer.material.mainTexture = _DisabledTexture;
 		}
 		else
 		{
-			(gameObject.renderer.material as Material).mainTexture = _NormalTexture;
+			gameObject.renderer.material.mainTexture = _NormalTexture;
 		}
 	}
 }

@@ -19,8 +19,7 @@ public class FPS : MonoBehaviour {
 		GUI.depth = -1000;
 		GUI.color = Color.cyan;         
 		GUILayout.Label  ("" + fps.ToString("f2"));
-		string a = Mathf.FloorToInt (fps)+""+GameManager.instance.DoBoostAnimations+"";
-		GUILayout.Button(a);
+		GUILayout.Button(Mathf.FloorToInt (fps)+""+GameManager.instance.DoBoostAnimations+"");
 	}
 
 	// Update is called once per frame

@@ -16,7 +16,7 @@ public class Fadeinfadeout : MonoBehaviour {
 	/// </summary>
 	void Start(){
 		if(_isTexture){
-		texture =  ((GameObject )gameObject).GetComponent<GUITexture>();
+		texture =  gameObject.GetComponent<GUITexture>();
 		}else{
 			_text = transform.guiText;	
 		}

@@ -40,7 +40,7 @@ public class LevelSelScreenManager : GUIItemsManager
 		
 		// The sub-screen manager must exist before the switch below, because each SetSceneNLevels
 		// loads pack 1 into it.
-		InstantiatedSubScreen = (GameObject)Instantiate(CountryIndexSubScreens) as GameObject;
+		InstantiatedSubScreen = (GameObject)Instantiate(CountryIndexSubScreens);
 		// A country outside these three selects no tab and loads nothing.
 		switch(_sGameManager._eCOUNTRY)
 		{

@@ -264,7 +264,6 @@ public class PlayerSelectionScreen : GUIItemsManager
 	
 	void SendFlurry(string Type,int index){
 		string Action = "Unlocked";
-		string Base = Type;
 		string strEventKey;
 		
 		if(Type=="Player"){
@@ -274,7 +273,7 @@ public class PlayerSelectionScreen : GUIItemsManager
 		{
 			strEventKey = sPlayerManager.BatType[index].BatName;
 		}
-		string strData = Action+"_"+Base+"_"+strEventKey;
+		string strData = Action+"_"+Type+"_"+strEventKey;
 		
 		ExternalInterfaceHandler.Instance.SendRequest(
 			eEXTERNAL_REQ_TYPE.GoogleAnalyticsEvent,

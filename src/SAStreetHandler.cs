@@ -66,8 +66,7 @@ public class SAStreetHandler : MonoBehaviour {
 		// Disabling this component in Pause also stops this timer from being polled.
 		if(SurfBoardDelayTimer.isTimerRunning == true)
 		{
-			bool result = SurfBoardDelayTimer.RunTimer();
-			if(result == false)
+			if(SurfBoardDelayTimer.RunTimer() == false)
 			{
 				// _createBoards is invoked without a null check, so it must be assigned before the
 				// timer expires.
