@@ -160,16 +160,16 @@ public class LevelsHandler : MonoBehaviour {
 		for (int counter = 0; counter < (Secondary_Dynamic_Collectables.Set_Of_Collectables[index]).Collectable_Props.Count; counter++) {
 			COLLECTABLE_PROPS props = Secondary_Dynamic_Collectables.Set_Of_Collectables[index].Collectable_Props[counter];
 			
-			// Sets with a non-zero anim type spawn on every pass. Type 0 spawns only while
+			// Sets that do not rotate spawn on every pass. Rotating sets spawn only while
 			// _IsRotationObjCreated is false, and the flag is set after the last prop.
-			if((int)Secondary_Dynamic_Collectables.Set_Of_Collectables[index]._SecondaryBonusAnimType != 0){
+			if(Secondary_Dynamic_Collectables.Set_Of_Collectables[index]._SecondaryBonusAnimType != eSecondaryBonusAnimType.Rotating){
 				sBonusObjectCreator.createSecondaryBonusForLevel(props._GeneratingPoint[Random.Range(0,props._GeneratingPoint.Count)],props.eBonusValue[Random.Range(0,props.eBonusValue.Count)],Secondary_Dynamic_Collectables.Set_Of_Collectables[index]._SecondaryBonusAnimType,Secondary_Dynamic_Collectables.Set_Of_Collectables[index]._YDiffForTarget,Secondary_Dynamic_Collectables.Set_Of_Collectables[index]._SpeedToAnimate);
-			}else if((int)Secondary_Dynamic_Collectables.Set_Of_Collectables[index]._SecondaryBonusAnimType == 0
+			}else if(Secondary_Dynamic_Collectables.Set_Of_Collectables[index]._SecondaryBonusAnimType == eSecondaryBonusAnimType.Rotating
 			         && Secondary_Dynamic_Collectables.Set_Of_Collectables[index]._IsRotationObjCreated==false){
 				sBonusObjectCreator.createSecondaryBonusForLevel(props._GeneratingPoint[Random.Range(0,props._GeneratingPoint.Count)],props.eBonusValue[Random.Range(0,props.eBonusValue.Count)],Secondary_Dynamic_Collectables.Set_Of_Collectables[index]._SecondaryBonusAnimType,Secondary_Dynamic_Collectables.Set_Of_Collectables[index]._YDiffForTarget,Secondary_Dynamic_Collectables.Set_Of_Collectables[index]._SpeedToAnimate);
 				if(counter == (Secondary_Dynamic_Collectables.Set_Of_Collectables[index]).Collectable_Props.Count - 1)
 					Secondary_Dynamic_Collectables.Set_Of_Collectables[index]._IsRotationObjCreated = true;
-			}else if((int)Secondary_Dynamic_Collectables.Set_Of_Collectables[index]._SecondaryBonusAnimType == 0
+			}else if(Secondary_Dynamic_Collectables.Set_Of_Collectables[index]._SecondaryBonusAnimType == eSecondaryBonusAnimType.Rotating
 			         && Secondary_Dynamic_Collectables.Set_Of_Collectables[index]._IsRotationObjCreated == false){
 				SecondaryElementsCount ++;
 			}

@@ -185,7 +185,7 @@ public class MainScreenGUIItemsManager : GUIItemsManager
 			{
 				if(index == 3)
 				{
-					if(_sGameManager._CountryStatus[2].eStadiumStatusType == eStadiumStatus.locked)
+					if(_sGameManager._CountryStatus[(int)COUNTRY.IND].eStadiumStatusType == eStadiumStatus.locked)
 					{
 						// A locked India costs 1000 coins. IndiaStatus = 1 makes MenuTrayDelegate
 						// unlock it on later runs, and buying does not start play; a second press
@@ -201,7 +201,7 @@ public class MainScreenGUIItemsManager : GUIItemsManager
 							_sGameManager._sGUIHandler.ShowLessCoinsEffect();	
 						}
 					}
-					else if(_sGameManager._CountryStatus[2].eStadiumStatusType == eStadiumStatus.unLocked)
+					else if(_sGameManager._CountryStatus[(int)COUNTRY.IND].eStadiumStatusType == eStadiumStatus.unLocked)
 					{
 						
 						_sGameManager._sGUIHandler.setSceneIndex(index);

@@ -81,7 +81,7 @@ public class MenuTrayDelegate : MonoBehaviour
 	/// </summary>
 	public void unlockIndia()
 	{
-		GameManager.instance._CountryStatus[2].eStadiumStatusType = eStadiumStatus.unLocked;
+		GameManager.instance._CountryStatus[(int)COUNTRY.IND].eStadiumStatusType = eStadiumStatus.unLocked;
 		_IndianTray.renderer.material.mainTexture = _UnlockedTexture;
 		_IndianTray.GetComponent<ChangeTexture>()._NormalTexture = _UnlockedTexture;
 		_IndianTray.GetComponent<ChangeTexture>()._SelectedTexture = _pressedTexture;

@@ -271,16 +271,16 @@ public class PlayerManager : MonoBehaviour
             {
                 string msName = data.PlayerName;
                 // A missing or unknown stored value leaves the Inspector status as it is.
-                if (sDataSaveDevice.getStringDataFromDevice("Player.eStatus" + msName + "" ) == 0 + string.Empty)
+                if (sDataSaveDevice.getStringDataFromDevice("Player.eStatus" + msName + "" ) == (int)eStatus.locked + string.Empty)
                 {
 
                     data.eStatusType = eStatus.locked;
-                }else if (sDataSaveDevice.getStringDataFromDevice("Player.eStatus" + msName + "" ) == 1 + string.Empty)
+                }else if (sDataSaveDevice.getStringDataFromDevice("Player.eStatus" + msName + "" ) == (int)eStatus.Purchased + string.Empty)
                 {
 
                     data.eStatusType = eStatus.Purchased;
                 }
-                else if (sDataSaveDevice.getStringDataFromDevice("Player.eStatus" + msName + "" ) == 2 + string.Empty)
+                else if (sDataSaveDevice.getStringDataFromDevice("Player.eStatus" + msName + "" ) == (int)eStatus.Active + string.Empty)
                 {
 
                     data.eStatusType = eStatus.Active;
@@ -303,18 +303,18 @@ public class PlayerManager : MonoBehaviour
 
                 if (data.eStatusType == eStatus.Active)
                 {
-                    sDataSaveDevice.saveStringDataInDevice("Player.eStatus" + msName + "",2 + string.Empty);
+                    sDataSaveDevice.saveStringDataInDevice("Player.eStatus" + msName + "",(int)eStatus.Active + string.Empty);
 
                     PlayerTexture = data.PlayerTexture;
                     _CurPlayerIndex = mnTempPlayerCount;
                 }
                 else if (data.eStatusType == eStatus.Purchased)
                 {
-                    sDataSaveDevice.saveStringDataInDevice("Player.eStatus" + msName + "",1 + string.Empty);
+                    sDataSaveDevice.saveStringDataInDevice("Player.eStatus" + msName + "",(int)eStatus.Purchased + string.Empty);
                 }
                 else if (data.eStatusType == eStatus.locked)
                 {
-                    sDataSaveDevice.saveStringDataInDevice("Player.eStatus" + msName + "",0 + string.Empty);
+                    sDataSaveDevice.saveStringDataInDevice("Player.eStatus" + msName + "",(int)eStatus.locked + string.Empty);
                 }
 
                 mnTempPlayerCount = mnTempPlayerCount + 1;
@@ -334,14 +334,14 @@ public class PlayerManager : MonoBehaviour
             foreach (Bat data in BatType)
             {
                 string msName = data.BatName;
-                if (sDataSaveDevice.getStringDataFromDevice("Bat.eStatus" + msName + "" ) == 0 + string.Empty)
+                if (sDataSaveDevice.getStringDataFromDevice("Bat.eStatus" + msName + "" ) == (int)eStatus.locked + string.Empty)
                 {
                     data.eStatusType = eStatus.locked;
-                }else if (sDataSaveDevice.getStringDataFromDevice("Bat.eStatus" + msName + "" ) == 1 + string.Empty)
+                }else if (sDataSaveDevice.getStringDataFromDevice("Bat.eStatus" + msName + "" ) == (int)eStatus.Purchased + string.Empty)
                 {
                     data.eStatusType = eStatus.Purchased;
                 }
-                else if (sDataSaveDevice.getStringDataFromDevice("Bat.eStatus" + msName + "" ) == 2 + string.Empty)
+                else if (sDataSaveDevice.getStringDataFromDevice("Bat.eStatus" + msName + "" ) == (int)eStatus.Active + string.Empty)
                 {
                     data.eStatusType = eStatus.Active;
                     BatTexture = data.BatTexture;
@@ -363,17 +363,17 @@ public class PlayerManager : MonoBehaviour
 
                 if (data.eStatusType == eStatus.Active)
                 {
-                    sDataSaveDevice.saveStringDataInDevice("Bat.eStatus" + msName + "", 2 + string.Empty);
+                    sDataSaveDevice.saveStringDataInDevice("Bat.eStatus" + msName + "", (int)eStatus.Active + string.Empty);
                     BatTexture = data.BatTexture;
                     _CurBatIndex = mnTempBatCount;
                 }
                 else if (data.eStatusType == eStatus.Purchased)
                 {
-                    sDataSaveDevice.saveStringDataInDevice("Bat.eStatus" + msName + "", 1 + string.Empty);
+                    sDataSaveDevice.saveStringDataInDevice("Bat.eStatus" + msName + "", (int)eStatus.Purchased + string.Empty);
                 }
                 else if (data.eStatusType == eStatus.locked)
                 {
-                    sDataSaveDevice.saveStringDataInDevice("Bat.eStatus" + msName + "", 0 + string.Empty);
+                    sDataSaveDevice.saveStringDataInDevice("Bat.eStatus" + msName + "", (int)eStatus.locked + string.Empty);
                 }
 
                  mnTempBatCount = mnTempBatCount + 1;
